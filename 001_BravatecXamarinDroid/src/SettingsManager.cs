@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using Android.Net;
+using Android.App;
+using Bravatec.Xamarin.Droid;
+
+namespace Bravatec.Xamarin.Droid
+{
+    public static class SettingsManager
+    {
+        public static bool Save(string filename, string text)
+        {
+            try
+            {
+                var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                var filePath = System.IO.Path.Combine(documentsPath, filename);
+
+                System.IO.File.WriteAllText(filePath, text);
+
+                return true;
+            }
+            catch { }
+
+            return false;
+        }
+
+        public static string Load(string filename)
+        {
+            try
+            {
+                var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                var filePath = System.IO.Path.Combine(documentsPath, filename);
+
+                if (System.IO.File.Exists(filePath))
+                {
+                    return System.IO.File.ReadAllText(filePath);
+                }
+            }
+            catch { }
+
+            return "";
+        }
+
+        public static string LoadPassword(string Username)
+        {
+            try
+            {
+                Username = Username.Trim().ToLower();
+
+                var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                var filePath = System.IO.Path.Combine(documentsPath, Username);
+
+                if (System.IO.File.Exists(filePath))
+                {
+                    return SecurePassword.Decrypt(System.IO.File.ReadAllText(filePath), Username);
+                }
+
+                return "";
+            }
+            catch { return ""; }
+        }
+
+        public static bool SavePassword(string Username, string Password)
+        {
+            try
+            {
+                Username = Username.Trim().ToLower();
+
+                var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+                var filePath = System.IO.Path.Combine(documentsPath, Username);
+
+                var data = SecurePassword.Encrypt(Password, Username);
+
+                System.IO.File.WriteAllText(filePath, data);
+
+                return true;
+            }
+            catch { return false; }
+        }
+
+        public static string InternetConnectionStatus()
+        {
+            var connectivityManager = (ConnectivityManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.ConnectivityService);
+            var activeConnection = connectivityManager.GetNetworkInfo(ConnectivityType.Wifi);
+            if(activeConnection.IsConnected)
+            {
+                return "wifi";
+            }
+
+            var wifi = connectivityManager.GetNetworkInfo(ConnectivityType.Mobile);
+            if(wifi != null && wifi.IsConnected)
+            {
+                return "cellular";
+            }
+
+            return "no connection";
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Bravatec.Xamarin.Forms.Menu;
+using SlideOverKit.Droid;
+
+namespace Bravatec.Xamarin.Shell.Droid
+{
+    public class HelperMethods : global::Bravatec.Xamarin.Droid.HelperMethods
+    {
+        public static void Register()
+        {
+            var handler = new SlideOverKitDroidHandler();
+        }
+
+        public static Options ClassOptions()
+        {
+            try
+            {
+                return (Options)Menu.DataManager.Options;
+            }
+            catch
+            {
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using SQLite;
+
+namespace FenvoMex
+{
+    public interface IDatabaseConnection
+    {
+        SQLiteConnection DbConnection();
+
+    }
+
+}
