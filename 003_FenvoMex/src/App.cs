@@ -58,9 +58,9 @@ namespace FenvoMex
 							NavContainer page = (NavContainer)modalPage;
 							var menu = page.m_Menu;
 						}
-						if (modalPage is NavCtr)
+						if (modalPage is NavContainer)
 						{
-							NavCtr page = (NavCtr)modalPage;
+							NavContainer page = (NavContainer)modalPage;
 							var menu = page.m_Menu;
 						}
 					}

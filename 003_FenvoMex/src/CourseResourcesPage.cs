@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using PCLStorage;
-using Bravatec.Xamarin.Forms.DataUpdater;
 using SQLite;
 
 namespace FenvoMex

@@ -305,6 +305,8 @@ namespace FenvoMex {
             }
         }
 
+        public void Dispose() => mediaView.Url = null; // leaving the page stops playback
+
         void CourseVideos_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) {
         }
 	}

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Bravatec.Xamarin.Forms;
 using PCLStorage;
 using SQLite;
-using PCLStorage.Exceptions;
 using System.Net.Http;
 using Bravatec.Xamarin.Shell;
 using System.ComponentModel;

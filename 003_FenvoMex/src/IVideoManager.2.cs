@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace FenvoMex
 {
-    public interface IVideoManager
+    public partial interface IVideoManager
     {
     	//------------------------------------------
         string SearchLocalDirForFile(string File);

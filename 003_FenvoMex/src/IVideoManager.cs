@@ -4,7 +4,7 @@ namespace FenvoMex {
     /// <summary>
     /// Resolved through DependencyService; each platform supplies the implementation.
     /// </summary>
-    public interface IVideoManager {
+    public partial interface IVideoManager {
         void VideoClick(string name);
         void VideoClickLocal(string name);
         void VideoClickSpecificTime(string name, string time);

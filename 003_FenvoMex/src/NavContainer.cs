@@ -33,15 +33,15 @@ namespace FenvoMex
 
 			navPage.Popped += (sender, e) =>
 			{
-				if (e.Page is VideoPlayer)
+				if (e.Page is CourseVideos)
 				{
-					((VideoPlayer)e.Page).Dispose();
+					((CourseVideos)e.Page).Dispose();
 				}
 
 				if (e.Page is CourseViewer)
 				{
 					// Get the topmost refreshable page
-					var CourseUpdatePage = Enumerable.LastOrDefault(Enumerable.Cast<Courses>(Enumerable.Where(this.Navigation.NavigationStack, w => w is Courses)));
+					var CourseUpdatePage = Enumerable.LastOrDefault(Enumerable.Cast<MIRIVOCourses>(Enumerable.Where(this.Navigation.NavigationStack, w => w is MIRIVOCourses)));
 
 					// Refresh it!
 					if (CourseUpdatePage != null)

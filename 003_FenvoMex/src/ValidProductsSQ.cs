@@ -31,7 +31,7 @@ namespace FenvoMex {
             get { return _productid; }
             set {
                 _productid = value;
-                OnPropertyChanged("_productd");
+                OnPropertyChanged("ProductID");
             }
         }
 
