@@ -13,6 +13,7 @@ using PCLStorage;
 using System.Net.NetworkInformation;
 using System.Collections.Generic;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Bravatec.Xamarin.Droid.Device))]
 namespace Bravatec.Xamarin.Droid
 {
     public class Device : IDevice

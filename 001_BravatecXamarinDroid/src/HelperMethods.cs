@@ -15,7 +15,6 @@ using HockeyApp.Android.Metrics;
 
 using Bravatec.Xamarin.Forms;
 using Bravatec.Xamarin.Droid;
-using Bravatec.Xamarin.Forms.Pages;
 
 namespace Bravatec.Xamarin.Droid
 {

@@ -4,12 +4,14 @@ using System.Security.Cryptography;
 using Android.Net;
 using Android.App;
 using Bravatec.Xamarin.Droid;
+using Bravatec.Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Bravatec.Xamarin.Droid.SettingsManager))]
 namespace Bravatec.Xamarin.Droid
 {
-    public static class SettingsManager
+    public class SettingsManager : ISettingsManager
     {
-        public static bool Save(string filename, string text)
+        public bool Save(string filename, string text)
         {
             try
             {
@@ -25,7 +27,7 @@ namespace Bravatec.Xamarin.Droid
             return false;
         }
 
-        public static string Load(string filename)
+        public string Load(string filename)
         {
             try
             {
@@ -42,7 +44,7 @@ namespace Bravatec.Xamarin.Droid
             return "";
         }
 
-        public static string LoadPassword(string Username)
+        public string LoadPassword(string Username)
         {
             try
             {
@@ -61,7 +63,7 @@ namespace Bravatec.Xamarin.Droid
             catch { return ""; }
         }
 
-        public static bool SavePassword(string Username, string Password)
+        public bool SavePassword(string Username, string Password)
         {
             try
             {
@@ -79,7 +81,7 @@ namespace Bravatec.Xamarin.Droid
             catch { return false; }
         }
 
-        public static string InternetConnectionStatus()
+        public string InternetConnectionStatus()
         {
             var connectivityManager = (ConnectivityManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.ConnectivityService);
             var activeConnection = connectivityManager.GetNetworkInfo(ConnectivityType.Wifi);

@@ -21,6 +21,7 @@ using FFImageLoading;
 using Bravatec.Xamarin.Forms;
 using Bravatec.Xamarin.Droid;
 
+[assembly: Xamarin.Forms.Dependency(typeof(Bravatec.Xamarin.Droid.ShareIntent))]
 namespace Bravatec.Xamarin.Droid
 {
     public class ShareIntent : IShareable

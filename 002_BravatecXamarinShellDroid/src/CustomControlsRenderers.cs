@@ -1,5 +1,4 @@
 using Android.Content;
-using Android.Renderscripts;
 using Android.Views;
 using Android.Widget;
 using System;
@@ -10,8 +9,17 @@ using Bravatec.Xamarin.Forms.Menu;
 using Xamarin.Forms.Platform.Android;
 using System.Net.Http;
 
+[assembly: ExportRenderer(typeof(PickerExtended), typeof(Bravatec.Xamarin.Shell.Droid.CustomPicker))]
+[assembly: ExportRenderer(typeof(Editor), typeof(Bravatec.Xamarin.Shell.Droid.CustomEditor))]
+[assembly: ExportRenderer(typeof(Entry), typeof(Bravatec.Xamarin.Shell.Droid.CustomEntry))]
+[assembly: ExportRenderer(typeof(MyWebViewFullScreen), typeof(Bravatec.Xamarin.Shell.Droid.MyWebViewFullScreenRenderer))]
+[assembly: ExportRenderer(typeof(global::Xamarin.Forms.DatePicker), typeof(Bravatec.Xamarin.Shell.Droid.CustomDatePicker))]
+[assembly: ExportRenderer(typeof(TimePickerExtended), typeof(Bravatec.Xamarin.Shell.Droid.CustomTimePicker))]
+[assembly: ExportRenderer(typeof(EditorAutoHeight), typeof(Bravatec.Xamarin.Shell.Droid.CustomEditorAutoHeight))]
 namespace Bravatec.Xamarin.Shell.Droid
 {
+    using Menu = Bravatec.Xamarin.Forms.Menu.Menu;
+
     /// <summary>
     /// Custom Picker control that permits the override of native properties.
     /// </summary>
@@ -201,7 +209,7 @@ namespace Bravatec.Xamarin.Shell.Droid
 
                     containerStack.Navigation.PopAsync();
 
-                    var list = (containerStack.Navigation.NavigationStack.Where(w => w is Courses).Cast<Courses>()).LastOrDefault();
+                    var list = (containerStack.Navigation.NavigationStack.Where(w => w is FenvoMex.MIRIVOCourses).Cast<FenvoMex.MIRIVOCourses>()).LastOrDefault();
 
                     if (list != null)
                     {

@@ -6,6 +6,8 @@ using SlideOverKit.Droid;
 
 namespace Bravatec.Xamarin.Shell.Droid
 {
+    using Menu = Bravatec.Xamarin.Forms.Menu.Menu;
+
     public class HelperMethods : global::Bravatec.Xamarin.Droid.HelperMethods
     {
         public static void Register()

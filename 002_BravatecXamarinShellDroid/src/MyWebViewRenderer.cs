@@ -4,6 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Bravatec.Xamarin.Forms;
 
+[assembly: ExportRenderer(typeof(MyWebView), typeof(Bravatec.Xamarin.Shell.Droid.MyWebViewRenderer))]
 namespace Bravatec.Xamarin.Shell.Droid
 {
     public class MyWebViewRenderer : WebViewRenderer

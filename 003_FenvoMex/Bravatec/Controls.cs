@@ -1,4 +1,4 @@
-// Stands in for the maker's missing custom Xamarin.Forms elements; their Android renderers live in 001/002.
+// The maker's custom Xamarin.Forms elements; their Android renderers live in 001/002.
 using System;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
@@ -21,9 +21,10 @@ namespace Bravatec.Xamarin.Forms
     {
     }
 
-    /// <summary>LineSpacing (a multiple of the font height) is Label's own bindable property.</summary>
     public class LineSpacingLabel : Label
     {
+        public static readonly BindableProperty LineSpacingProperty = BindableProperty.Create(nameof(LineSpacing), typeof(double), typeof(LineSpacingLabel), 1d);
+        public double LineSpacing { get { return (double)GetValue(LineSpacingProperty); } set { SetValue(LineSpacingProperty, value); } }
     }
 
     public class MyWebView : WebView

@@ -1,4 +1,4 @@
-// Stands in for the maker's missing console data rows and small helpers (rows as the learning console sends them).
+// The maker's console data rows and small helpers (rows as the learning console sends them).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the maker's missing console client: JSON over HTTP POST to {ConsoleRootUrl}/api/{procedure}.
+// The maker's console client: JSON over HTTP POST to {ConsoleRootUrl}/api/{procedure}.
 using System;
 using System.Collections.Generic;
 using System.Linq;

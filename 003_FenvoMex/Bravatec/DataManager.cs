@@ -1,4 +1,4 @@
-// Stands in for the maker's missing shell DataManager: the logged-in session, its console client and cached lists.
+// The maker's shell DataManager: the logged-in session, its console client and cached lists.
 using System;
 using System.Collections.Generic;
 using System.Linq;

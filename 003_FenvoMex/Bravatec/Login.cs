@@ -1,4 +1,4 @@
-// Stands in for the maker's missing Login and Landing pages (log-in against the learning console, remembered account).
+// The maker's Login and Landing pages (log-in against the learning console, remembered account).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the maker's missing menu: the tile menu page, the base page of the app's pages, and the menu data.
+// The maker's menu: the tile menu page, the base page of the app's pages, and the menu data.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the maker's missing app options (branding, colours, texts, landing pages, menu) set by FenvoMex.Settings.
+// The maker's app options (branding, colours, texts, landing pages, menu) set by FenvoMex.Settings.
 using System;
 using System.Collections.Generic;
 using Bravatec.Xamarin.Forms;

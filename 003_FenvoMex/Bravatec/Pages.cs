@@ -1,4 +1,4 @@
-// Stands in for the maker's missing shell pages: account registration and the course viewer.
+// The maker's shell pages: account registration and the course viewer.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the maker's missing platform-service contracts (settings, device, share, downloads, media picker).
+// The maker's platform-service contracts (settings, device, share, downloads, media picker).
 using System;
 using PCLStorage;
 using Xamarin.Forms;

@@ -127,7 +127,7 @@ namespace FenvoMex {
                     database.InsertOrReplace(vpInstance);
                     return vpInstance.Id;
                 } else {
-                    vpInstance.Id = database.Insert(vpInstance);
+                    database.Insert(vpInstance); // Insert sets the new Id; it returns the row count
                     return vpInstance.Id;
                 }
             }
@@ -139,7 +139,7 @@ namespace FenvoMex {
                     database.InsertOrReplace(loInstance);
                     return loInstance.Id;
                 } else {
-                    loInstance.Id = database.Insert(loInstance);
+                    database.Insert(loInstance);
                     return loInstance.Id;
                 }
             }
@@ -155,7 +155,7 @@ namespace FenvoMex {
                 database.Update(vidDataInstance);
                 return vidDataInstance.Id;
               } else {
-                vidDataInstance.Id = database.Insert(vidDataInstance);
+                database.Insert(vidDataInstance);
                 return vidDataInstance.Id;
               }
             }

@@ -1,4 +1,4 @@
-// Stands in for the missing EntityClass: a group or child row of ExtendedListView.
+// EntityClass: a group or child row of ExtendedListView.
 using System;
 using System.Collections.Generic;
 

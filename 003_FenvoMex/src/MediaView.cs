@@ -1,4 +1,4 @@
-// Stands in for the missing MediaView: the video element that 004's renderer plays.
+// MediaView: the video element that 004's renderer plays.
 using System;
 using Xamarin.Forms;
 

@@ -1,0 +1,150 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Bravatec.Xamarin.Forms;
+using Xamarin.Forms;
+using Xunit;
+using static FenvoMex.Tests.TestDevice;
+
+namespace FenvoMex.Tests
+{
+    /// <summary>J4-J7, J11, J12: categories, the course list, the launch, sleep/resume and network changes.</summary>
+    public class CoursesTests
+    {
+        static Android.StandIn.Phone OpenCategory(string user, string password, string category)
+        {
+            var phone = LogIn(user, password);
+            phone.Tap(phone.Find("Courses"));
+            Assert.True(phone.WaitFor("Total Courses"), phone.Screen());
+            phone.Tap(phone.Find(category));
+            return phone;
+        }
+
+        [Fact]
+        public void CategoriesShowTotalsPercentagesAndCompletedCounts()
+        {
+            var phone = LogIn();
+            phone.Tap(phone.Find("Courses"));
+            Assert.True(phone.WaitFor("Roxie Cluster"), phone.Screen());
+            var screen = phone.Screen();
+            int ecl = screen.IndexOf("ECL Development"), thor = screen.IndexOf("Data Refinery"), roxie = screen.IndexOf("Data Delivery");
+            Assert.True(ecl < thor && thor < roxie, screen);
+            Assert.Contains("3 Total Courses", screen.Substring(ecl, thor - ecl));
+            Assert.Contains("33%", screen.Substring(ecl, thor - ecl));
+            Assert.Contains("1 Complete", screen.Substring(ecl, thor - ecl));
+            Assert.Contains("2 Total Courses", screen.Substring(roxie));
+            Assert.Contains("50%", screen.Substring(roxie));
+            Assert.DoesNotContain("No Courses", screen);
+            phone.Quit();
+        }
+
+        [Fact]
+        public void CategoryAfterAnIncompleteOneGivesNoticeElseOpensItsCourses()
+        {
+            var phone = OpenCategory("demo", "demo123", "Data Refinery");
+            Assert.True(phone.WaitFor("Please complete the ECL category before progressing onto this one."), phone.Screen());
+            phone.Answer("Close");
+            phone.Tap(phone.Find("ECL Development"));
+            Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
+            phone.Quit();
+
+            phone = OpenCategory("done", "done123", "Data Refinery");
+            Assert.True(phone.WaitFor("Thor Job Scheduling"), phone.Screen());
+            phone.Quit();
+        }
+
+        [Fact]
+        public void CourseListShowsCoursesInOrderSavesRowsAndSearchFilters()
+        {
+            var phone = OpenCategory("demo", "demo123", "ECL Development");
+            Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
+            var screen = phone.Screen();
+            int a = screen.IndexOf("ECL Introduction"), b = screen.IndexOf("ECL Records and Datasets"), c = screen.IndexOf("ECL Functions and Modules");
+            Assert.True(a < b && b < c, screen);
+            Assert.Contains("Pass", screen.Substring(a, b - a));
+            Assert.Contains("Resume", screen.Substring(b, c - b));
+            Assert.Contains("Start", screen.Substring(c));
+            Assert.Contains(new VideoDataAccess().GetValidProducts(), p => p.ProductID == 202 && p.CourseStatus == "Part Complete" && p.MultiUserId == 101);
+
+            phone.Type(phone.Find("Search"), "Records");
+            screen = phone.Screen();
+            Assert.Contains("ECL Records and Datasets", screen);
+            Assert.DoesNotContain("ECL Introduction", screen);
+            Assert.Contains("Courses - Search Text Changed - Records", Get("http://learning-console.example/5console/activity"));
+            phone.Quit();
+        }
+
+        [Fact]
+        public void LaunchChecksTheConnectionOpensTheCourseAndLeavingRefreshesTheList()
+        {
+            var phone = OpenCategory("demo", "demo123", "ECL Development");
+            Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
+
+            phone.Network("none");
+            phone.Tap(phone.Find("Start"));
+            Assert.True(phone.WaitFor("You must have an internet connection to use this app"), phone.Screen());
+            phone.Answer("OK");
+
+            phone.Network("cellular");
+            phone.Tap(phone.Find("Start"));
+            Assert.True(phone.WaitFor("We recommend courses are taken on a WiFi connection"), phone.Screen());
+            phone.Answer("Cancel");
+            Assert.DoesNotContain("Back to courses", phone.Screen());
+
+            phone.Network("wifi");
+            phone.Tap(phone.Find("Start"));
+            Assert.True(phone.WaitFor("Back to courses"), phone.Screen());
+            Assert.Contains("HTML5 course", phone.Screen());
+            phone.Tap(phone.Find("Back to courses"));
+            Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
+            Assert.True(phone.WaitFor("Resume"), phone.Screen());
+            var screen = phone.Screen();
+            Assert.DoesNotContain("Start", screen.Substring(screen.IndexOf("ECL Functions and Modules")));
+            phone.Quit();
+        }
+
+        [Fact]
+        public void CourseWithNeitherHtml5NorScormIsNotYetAvailable()
+        {
+            var phone = OpenCategory("done", "done123", "Data Refinery");
+            Assert.True(phone.WaitFor("Thor Job Scheduling"), phone.Screen());
+            var screen = phone.Screen();
+            var start = phone.Find("Start");
+            phone.Tap(start);
+            Assert.True(phone.WaitFor("This course is not yet available on this platform."), phone.Screen());
+            phone.Answer("OK");
+            Assert.Contains("Attempted Launch ProductId:303", Get("http://learning-console.example/5console/activity"));
+            phone.Quit();
+        }
+
+        [Fact]
+        public void SleepClearsThePushKeysAndResumeHandlesAPushedId()
+        {
+            var phone = LogIn();
+            var settings = DependencyService.Get<ISettingsManager>();
+            settings.Save("BravatecMobileConsolePushNewsIdToLaunch", "77");
+            phone.Sleep();
+            Assert.Equal("", settings.Load("BravatecMobileConsolePushNewsIdToLaunch"));
+
+            settings.Save("BravatecMobileConsolePushMessageIdToLaunch", "42");
+            phone.Resume();
+            Assert.Equal("", settings.Load("BravatecMobileConsolePushMessageIdToLaunch"));
+            Assert.Contains("42", Get("http://learning-console.example/5console/activity"));
+            phone.Quit();
+        }
+
+        [Fact]
+        public void NetworkChangeRaisesTheStatusChange()
+        {
+            var phone = LogIn();
+            var dataManager = (FenvoMex.DataManager)Bravatec.Xamarin.Forms.Menu.Menu.DataManager;
+            string status = null;
+            dataManager.NetworkManager.NetworkStatusChange += (s, e) => status = e.NewStatus;
+            phone.Network("cellular");
+            Assert.True(SpinWait.SpinUntil(() => status == "cellular", 5000));
+            phone.Network("none");
+            Assert.True(SpinWait.SpinUntil(() => status == "no connection", 5000));
+            phone.Quit();
+        }
+    }
+}
