@@ -39,7 +39,9 @@ namespace FenvoMex.Droid
             if (e.NewElement != null)
             {
                 message.Text = e.NewElement.Message;
-                Play();
+
+                if (!string.IsNullOrEmpty(e.NewElement.Url))
+                    Play();
             }
         }
 

@@ -115,14 +115,10 @@ namespace Bravatec.Xamarin.Forms
 
     public static class ListExtensions
     {
-        /// <summary>Orders items by the position of their key in keys; items whose key is not listed come last, in their order.</summary>
+        /// <summary>The items whose key is listed in keys, in the order of keys.</summary>
         public static IEnumerable<T> SortBy<T>(this IEnumerable<T> items, List<string> keys, Func<T, string> key)
         {
-            return items.OrderBy(i =>
-            {
-                var at = keys.IndexOf(key(i));
-                return at < 0 ? int.MaxValue : at;
-            });
+            return keys.SelectMany(k => items.Where(i => key(i) == k));
         }
     }
 

@@ -94,7 +94,7 @@ namespace FenvoMex.Tests
             phone.Network("wifi");
             phone.Tap(phone.Find("Start"));
             Assert.True(phone.WaitFor("Back to courses"), phone.Screen());
-            Assert.Contains("HTML5 course", phone.Screen());
+            Assert.Contains("productId=203", phone.Screen());
             phone.Tap(phone.Find("Back to courses"));
             Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
             Assert.True(phone.WaitFor("Resume"), phone.Screen());

@@ -19,7 +19,7 @@ namespace FenvoMex.Tests
             Assert.True(phone.WaitFor("Total Courses"), phone.Screen());
             phone.Tap(phone.Find("ECL Development"));
             Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
-            phone.Toggle(phone.Find("switch"));
+            phone.Toggle(phone.Find("Switch"));
             Assert.True(phone.WaitFor("circle clip"), phone.Screen());
             return phone;
         }

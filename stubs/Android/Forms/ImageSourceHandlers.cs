@@ -24,12 +24,11 @@ namespace Xamarin.Forms.Platform.Android
     public sealed class StreamImagesourceHandler : IImageSourceHandler
     {
         public Task<Bitmap> LoadImageAsync(ImageSource imagesource, Context context, CancellationToken cancelationToken = default(CancellationToken)) =>
-            Decode(imagesource as IStreamImageSource, cancelationToken);
+            imagesource is IStreamImageSource source ? Decode(source.GetStreamAsync(cancelationToken)) : Task.FromResult<Bitmap>(null);
 
-        internal static async Task<Bitmap> Decode(IStreamImageSource source, CancellationToken token)
+        internal static async Task<Bitmap> Decode(Task<Stream> streamTask)
         {
-            if (source == null) return null;
-            using (var stream = await source.GetStreamAsync(token).ConfigureAwait(false))
+            using (var stream = await streamTask.ConfigureAwait(false))
             {
                 if (stream == null) return null;
                 var memory = new MemoryStream();
@@ -43,6 +42,6 @@ namespace Xamarin.Forms.Platform.Android
     public sealed class ImageLoaderSourceHandler : IImageSourceHandler
     {
         public Task<Bitmap> LoadImageAsync(ImageSource imagesource, Context context, CancellationToken cancelationToken = default(CancellationToken)) =>
-            StreamImagesourceHandler.Decode(imagesource as IStreamImageSource, cancelationToken);
+            imagesource is UriImageSource source ? StreamImagesourceHandler.Decode(source.GetStreamAsync(cancelationToken)) : Task.FromResult<Bitmap>(null);
     }
 }

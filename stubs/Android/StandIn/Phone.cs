@@ -22,6 +22,7 @@ namespace Android.StandIn
         public static Phone Boot(string dataFolder, string stringsXmlPath, params Assembly[] appAssemblies)
         {
             DeviceState.DataFolder = dataFolder;
+            Application.Current = null; // the previous boot's app is gone; wait for the new one
             DeviceState.StringsXmlPath = stringsXmlPath;
             AppAssemblies = WithReferences(appAssemblies);
             var phone = new Phone();
@@ -59,6 +60,9 @@ namespace Android.StandIn
                 if (refs.Contains("Xamarin.Forms.Core") || refs.Contains("Mono.Android")) ordered.Add(a);
             }
             foreach (var a in roots) Visit(a);
+            // Registrar.RegisterAll swaps the platform's assembly to the front; keep it there so the order stays.
+            ordered.Remove(typeof(Phone).Assembly);
+            ordered.Insert(0, typeof(Phone).Assembly);
             return ordered.ToArray();
         }
 

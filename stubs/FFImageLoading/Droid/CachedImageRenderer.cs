@@ -1,6 +1,5 @@
 // Stand-in for FFImageLoading.Forms.Droid: the Android renderer of CachedImage, loading its Source into an ImageView.
 using System.ComponentModel;
-using System.Threading.Tasks;
 using Android.Widget;
 using FFImageLoading.Forms;
 using FFImageLoading.Forms.Droid;
