@@ -757,7 +757,7 @@ namespace FenvoMex
                         {
                             curGrid.Children.Clear();
                             curGrid.Children.Add(imgCirc, 0, 0);
-                            curGrid.Children.Add(downloadProgress, 0, 0);
+                            curGrid.Children.Add(lblPercent, 0, 0);
                         });
                         DownloadInProgress = false;
 

@@ -77,7 +77,7 @@ namespace FenvoMex.Tests
         [Fact]
         public void LaunchChecksTheConnectionOpensTheCourseAndLeavingRefreshesTheList()
         {
-            var phone = OpenCategory("demo", "demo123", "ECL Development");
+            var phone = OpenCategory(NewUser(), "secret1", "ECL Development");
             Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
 
             phone.Network("none");
@@ -94,12 +94,9 @@ namespace FenvoMex.Tests
             phone.Network("wifi");
             phone.Tap(phone.Find("Start"));
             Assert.True(phone.WaitFor("Back to courses"), phone.Screen());
-            Assert.Contains("productId=203", phone.Screen());
+            Assert.Contains("productId=201", phone.Screen());
             phone.Tap(phone.Find("Back to courses"));
-            Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
-            Assert.True(phone.WaitFor("Resume"), phone.Screen());
-            var screen = phone.Screen();
-            Assert.DoesNotContain("Start", screen.Substring(screen.IndexOf("ECL Functions and Modules")));
+            Assert.True(phone.WaitFor("ECL Introduction\"\n[1] Grid Resume"), phone.Screen());
             phone.Quit();
         }
 

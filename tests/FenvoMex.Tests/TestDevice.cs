@@ -80,6 +80,17 @@ namespace FenvoMex.Tests
             return phone;
         }
 
+        /// <summary>Registers a new console user (every course Not Started) and returns the user name; the password is "secret1".</summary>
+        public static string NewUser()
+        {
+            StartConsole();
+            var name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var body = "{\"Session\":null,\"Params\":{\"UserName\":\"" + name + "\",\"Password\":\"secret1\",\"FirstName\":\"Tess\",\"LastName\":\"Tester\",\"Email\":\"t@example.com\"}}";
+            using (var client = new HttpClient())
+                client.PostAsync("http://learning-console.example/5console/api/RegisterUser", new StringContent(body)).Result.EnsureSuccessStatusCode();
+            return name;
+        }
+
         public static string Get(string url)
         {
             using (var client = new HttpClient()) return client.GetStringAsync(url).Result;

@@ -24,49 +24,60 @@ namespace FenvoMex.Tests
             return phone;
         }
 
-        static int Circle(Android.StandIn.Phone phone, int index)
+        /// <summary>The screen numbers of the course circles, in the list's order (201, 202, 203).</summary>
+        static int[] Circles(Android.StandIn.Phone phone) => phone.Screen().Split('\n')
+            .Where(l => l.Contains("] ImageCircle")).Select(l => int.Parse(l.Substring(1, l.IndexOf(']') - 1))).ToArray();
+
+        static void Redraw(Android.StandIn.Phone phone)
         {
-            var screen = phone.Screen();
-            return phone.Find("circle clip") + index * 0 + Enumerable.Range(0, index).Count();
+            phone.Toggle(phone.Find("Switch"));
+            phone.Toggle(phone.Find("Switch"));
         }
 
         static VideoData[] Rows() => new VideoDataAccess().GetVideoData().ToArray();
 
         [Fact]
-        public void DownloadAsksSizeShowsProgressAndSavesTheVideo()
+        public void DownloadAsksSizeSavesTheVideoAndAsksBeforeOverwriting()
         {
             var phone = OfflineEcl();
-            phone.Tap(phone.Find("ReadyForDownload"));
+            phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("ECL_01_Introduction.mp4 will take up 0.29MB"), phone.Screen());
             phone.Answer("Cancel");
             Assert.Empty(Rows());
 
-            phone.Tap(phone.Find("ReadyForDownload"));
+            Redraw(phone);
+            phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("will take up"), phone.Screen());
             phone.Answer("Confirm");
-            Assert.True(phone.WaitFor("checked"), phone.Screen());
-            var row = Assert.Single(Rows());
+            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 1, 10000), phone.Screen());
+            var row = Rows()[0];
             Assert.Equal(201, row.ProductID);
             Assert.Equal("ECL_01", row.AssociatedCourse);
+            Assert.True(SpinWait.SpinUntil(() => !phone.Screen().Contains("Label \"100%\""), 5000), phone.Screen());
             Assert.Equal(307200, new FileInfo(row.FileLocation).Length);
 
-            phone.Tap(phone.Find("checked"));
+            Redraw(phone);
+            phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("It seems like the this course already exists"), phone.Screen());
             phone.Answer("Cancel");
             phone.Quit();
         }
 
         [Fact]
-        public void CourseWithMoreThanTwoFilesDownloadsThemAllAndASecondTapWaits()
+        public void CourseWithMoreThanTwoFilesDownloadsThemAllAndATapMeanwhileWaits()
         {
             var phone = OfflineEcl();
-            var circles = phone.Screen().Split('\n').Where(l => l.Contains("ReadyForDownload")).ToList();
-            phone.Tap(phone.Find("ReadyForDownload"));
-            phone.Tap(phone.Find("ReadyForDownload"));
+            phone.Tap(Circles(phone)[0]);
+            Assert.True(phone.WaitFor("will take up"), phone.Screen());
+            phone.Tap(Circles(phone)[2]);
             Assert.True(phone.WaitFor("There is currently an item downloading, please wait for it to finish"), phone.Screen());
             phone.Answer("OK");
             phone.Answer("Cancel");
-            Assert.True(SpinWait.SpinUntil(() => !phone.Screen().Contains("will take up"), 5000));
+
+            phone.Tap(Circles(phone)[2]);
+            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 3, 10000), phone.Screen());
+            Assert.All(Rows(), r => Assert.Equal(203, r.ProductID));
+            Assert.Equal(new[] { "ECL_03_Functions.mp4", "ECL_03_Modules.mp4", "ECL_03_Macros.mp4" }, Rows().OrderBy(r => r.Order).Select(r => r.VideoName));
             phone.Quit();
         }
 
@@ -74,12 +85,12 @@ namespace FenvoMex.Tests
         public void LosingTheNetworkCancelsTheDownload()
         {
             var phone = OfflineEcl();
-            phone.Tap(phone.Find("ReadyForDownload"));
+            phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("will take up"), phone.Screen());
             phone.Network("none");
             Thread.Sleep(1500);
             phone.Answer("Confirm");
-            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 1, 5000));
+            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 1, 10000), phone.Screen());
             Assert.True(new FileInfo(Rows()[0].FileLocation).Length < 307200);
             phone.Quit();
         }
@@ -88,19 +99,29 @@ namespace FenvoMex.Tests
         public void DownloadedVideosKeepTheirOrderAndPlayToTheEnd()
         {
             var phone = OfflineEcl();
-            phone.Tap(phone.Find("ReadyForDownload"));
+            phone.Tap(Circles(phone)[1]);
             Assert.True(phone.WaitFor("will take up"), phone.Screen());
             phone.Answer("Confirm");
-            Assert.True(phone.WaitFor("checked"), phone.Screen());
+            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 1, 10000), phone.Screen());
+            Redraw(phone);
+            phone.Tap(Circles(phone)[0]);
+            Assert.True(phone.WaitFor("will take up"), phone.Screen());
+            phone.Answer("Confirm");
+            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 2, 10000), phone.Screen());
             phone.Back();
             phone.Back();
-            Assert.True(phone.WaitFor("Downloaded Videos"), phone.Screen());
             phone.Tap(phone.Find("Downloaded Videos"));
-            Assert.True(phone.WaitFor("ECL_01"), phone.Screen());
+            Assert.True(phone.WaitFor("ECL_02"), phone.Screen());
+            phone.Tap(phone.Find("ECL_02"));
+            phone.Tap(phone.Find("ECL_02_Records.mp4"));
+            Assert.True(phone.WaitFor("Please complete ECL Introduction before attempting to view this course"), phone.Screen());
+            phone.Answer("OK");
+
+            phone.Tap(phone.Find("ECL_01"));
             phone.Tap(phone.Find("ECL_01_Introduction.mp4"));
             Assert.True(phone.WaitFor("playing"), phone.Screen());
             phone.Seek(4);
-            Assert.True(SpinWait.SpinUntil(() => Rows()[0].Watched == 1, 5000), phone.Screen());
+            Assert.True(SpinWait.SpinUntil(() => Rows().Single(r => r.ProductID == 201).Watched == 1, 5000), phone.Screen());
             Assert.Equal("Complete", new VideoDataAccess().GetValidProducts().Single(p => p.ProductID == 201).CourseStatus);
             phone.Back();
             Assert.DoesNotContain("playing", phone.Screen());

@@ -16,6 +16,7 @@ namespace Android.StandIn
 
         readonly Dictionary<Element, IVisualElementRenderer> renderers = new Dictionary<Element, IVisualElementRenderer>();
         readonly List<object> alerts = new List<object>();
+        readonly HashSet<NavigationPage> navigations = new HashSet<NavigationPage>();
         List<Page> shownChain = new List<Page>();
         int logStart;
 
@@ -72,7 +73,11 @@ namespace Android.StandIn
             var chain = PageChain();
             if (chain.Count == 0) return;
             foreach (var page in chain)
+            {
                 if (!page.IsPlatformEnabled) page.IsPlatformEnabled = true;
+                if (page is NavigationPage nav && navigations.Add(nav))
+                    ((INavigationPageController)nav).PopRequested += (sender, e) => e.Task = Animated();
+            }
             if (!chain.SequenceEqual(shownChain))
             {
                 foreach (var page in shownChain.Except(chain)) page.SendDisappearing();
@@ -86,6 +91,14 @@ namespace Android.StandIn
                 (gone.Value as IDisposable)?.Dispose();
             }
             Walk(chain.Last(), e => Renderer(e));
+        }
+
+        /// <summary>A page transition, as the platform's renderer runs it: the page leaves the stack once the main thread comes round again.</summary>
+        static System.Threading.Tasks.Task<bool> Animated()
+        {
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            MainThread.Post(() => done.SetResult(true));
+            return done.Task;
         }
 
         List<Page> PageChain()
