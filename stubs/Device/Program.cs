@@ -19,6 +19,11 @@ for (var dir = new DirectoryInfo(AppContext.BaseDirectory); strings == null && d
 }
 
 var phone = Phone.Boot(data, strings, Assembly.Load("FenvoMex.Droid"));
+if (Array.IndexOf(args, "--example") >= 0)
+{
+    MainThread.Run(() => Xamarin.Forms.Application.Current.MainPage.Navigation.PushAsync(new ControlsExample()));
+    MainThread.Settle();
+}
 Console.WriteLine(phone.Screen());
 Console.WriteLine("commands: tap N | type N TEXT | toggle N | back | <alert button> | network wifi|cellular|none | sleep | resume | seek SECONDS | screen | quit");
 string line;

@@ -146,7 +146,7 @@ app.MapGet("/5console/course/launch", (long? productId, long? customCourseId, st
         "<a href=\"http://learning-console.example/5console\">Back to courses</a></body></html>", "text/html", Encoding.UTF8);
 });
 
-app.MapGet("/5console", () => Results.Content("<html><head><title>Learning console</title></head><body><h1>Learning console</h1></body></html>", "text/html", Encoding.UTF8));
+app.MapGet("/5console", () => Results.Content("<html><head><title>Learning console</title></head><body><h1>Learning console</h1><a href=\"http://learning-console.example/5console/docs/guide.pdf\">Guide</a></body></html>", "text/html", Encoding.UTF8));
 app.MapGet("/5console/docs/guide.pdf", () => Results.File(Path.Combine(AppContext.BaseDirectory, "guide.pdf"), "application/pdf"));
 app.MapGet("/5console/images/share.jpg", () => Results.File(Path.Combine(AppContext.BaseDirectory, "share.jpg"), "image/jpeg"));
 
