@@ -70,7 +70,7 @@ namespace FenvoMex.Tests
             screen = phone.Screen();
             Assert.Contains("ECL Records and Datasets", screen);
             Assert.DoesNotContain("ECL Introduction", screen);
-            Assert.Contains("Courses - Search Text Changed - Records", Get("http://learning-console.example/5console/activity"));
+            Assert.True(SpinWait.SpinUntil(() => Get("http://learning-console.example/5console/activity").Contains("Courses - Search Text Changed - Records"), 5000));
             phone.Quit();
         }
 
@@ -110,7 +110,7 @@ namespace FenvoMex.Tests
             phone.Tap(start);
             Assert.True(phone.WaitFor("This course is not yet available on this platform."), phone.Screen());
             phone.Answer("OK");
-            Assert.Contains("Attempted Launch ProductId:303", Get("http://learning-console.example/5console/activity"));
+            Assert.True(SpinWait.SpinUntil(() => Get("http://learning-console.example/5console/activity").Contains("Attempted Launch ProductId:303"), 5000));
             phone.Quit();
         }
 
@@ -126,7 +126,7 @@ namespace FenvoMex.Tests
             settings.Save("BravatecMobileConsolePushMessageIdToLaunch", "42");
             phone.Resume();
             Assert.Equal("", settings.Load("BravatecMobileConsolePushMessageIdToLaunch"));
-            Assert.Contains("42", Get("http://learning-console.example/5console/activity"));
+            Assert.True(SpinWait.SpinUntil(() => Get("http://learning-console.example/5console/activity").Contains("42"), 5000));
             phone.Quit();
         }
 

@@ -91,6 +91,13 @@ namespace FenvoMex.Tests
             return name;
         }
 
+        /// <summary>Pushes a page onto the shown navigation, on the device's main thread.</summary>
+        public static void Show(Xamarin.Forms.Page page)
+        {
+            MainThread.Run(() => Xamarin.Forms.Application.Current.MainPage.Navigation.PushAsync(page));
+            MainThread.Settle();
+        }
+
         public static string Get(string url)
         {
             using (var client = new HttpClient()) return client.GetStringAsync(url).Result;

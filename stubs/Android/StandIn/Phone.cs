@@ -24,6 +24,7 @@ namespace Android.StandIn
         {
             DeviceState.DataFolder = dataFolder;
             Application.Current = null; // the previous boot's app is gone; wait for the new one
+            DeviceState.NetworkState = "wifi";
             DeviceState.StringsXmlPath = stringsXmlPath;
             AppAssemblies = WithReferences(appAssemblies);
             var phone = new Phone();
