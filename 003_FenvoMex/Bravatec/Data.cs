@@ -22,9 +22,6 @@ namespace Bravatec.Xamarin.Forms
     {
         public int MultiId { get; set; }
         public int MultiUserId { get; set; }
-        public string UserName { get; set; }
-        public string FirstName { get; set; }
-        public string LastName { get; set; }
     }
 
     public class Single
@@ -36,8 +33,6 @@ namespace Bravatec.Xamarin.Forms
     {
         public int Id { get; set; }
         public int Generic_Configuration_Key_Id { get; set; }
-        public int Generic_Configuration_Table_Id { get; set; }
-        public int Parent_Id { get; set; }
         public string Value { get; set; }
     }
 
