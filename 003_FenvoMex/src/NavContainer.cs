@@ -41,7 +41,7 @@ namespace FenvoMex
 				if (e.Page is CourseViewer)
 				{
 					// Get the topmost refreshable page
-					var CourseUpdatePage = Enumerable.LastOrDefault(Enumerable.Cast<MIRIVOCourses>(Enumerable.Where(this.Navigation.NavigationStack, w => w is MIRIVOCourses)));
+					var CourseUpdatePage = Enumerable.LastOrDefault(Enumerable.Cast<MIRIVOCourses>(Enumerable.Where(navPage.Navigation.NavigationStack, w => w is MIRIVOCourses)));
 
 					// Refresh it!
 					if (CourseUpdatePage != null)

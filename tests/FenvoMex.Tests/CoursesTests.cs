@@ -75,7 +75,7 @@ namespace FenvoMex.Tests
         }
 
         [Fact]
-        public void LaunchChecksTheConnectionOpensTheCourseAndLeavingRefreshesTheList()
+        public void LaunchChecksTheConnectionOpensTheCourseAndLeavingOrBackRefreshesTheList()
         {
             var phone = OpenCategory(NewUser(), "secret1", "ECL Development");
             Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
@@ -97,6 +97,11 @@ namespace FenvoMex.Tests
             Assert.Contains("productId=201", phone.Screen());
             phone.Tap(phone.Find("Back to courses"));
             Assert.True(phone.WaitFor("ECL Introduction\"\n[1] Grid Resume"), phone.Screen());
+
+            phone.Tap(phone.Find("Start"));
+            Assert.True(phone.WaitFor("productId=202"), phone.Screen());
+            phone.Back();
+            Assert.True(phone.WaitFor("ECL Records and Datasets\"\n[2] Grid Resume"), phone.Screen());
             phone.Quit();
         }
 
