@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using Android.StandIn;
 
 var data = Path.Combine(Path.GetTempPath(), "fenvomex-device");
@@ -24,7 +25,32 @@ if (Array.IndexOf(args, "--example") >= 0)
     MainThread.Run(() => Xamarin.Forms.Application.Current.MainPage.Navigation.PushAsync(new ControlsExample()));
     MainThread.Settle();
 }
-Console.WriteLine(phone.Screen());
+// The screen is printed after each command, and again (for a few seconds) whenever a later answer changes it and it then holds still.
+var printing = new object();
+string shown = null;
+var watchUntil = DateTime.MinValue;
+void Print()
+{
+    lock (printing)
+    {
+        shown = phone.Screen();
+        Console.WriteLine(shown);
+        watchUntil = DateTime.UtcNow.AddSeconds(5);
+    }
+}
+new Thread(() =>
+{
+    string last = null;
+    while (true)
+    {
+        Thread.Sleep(250);
+        if (DateTime.UtcNow > watchUntil) continue;
+        var now = phone.Screen();
+        lock (printing) if (now == last && now != shown) Console.WriteLine(shown = now);
+        last = now;
+    }
+}) { IsBackground = true }.Start();
+Print();
 Console.WriteLine("commands: tap N | type N TEXT | toggle N | back | <alert button> | network wifi|cellular|none | sleep | resume | seek SECONDS | screen | quit");
 string line;
 while ((line = Console.ReadLine()) != null)
@@ -52,5 +78,5 @@ while ((line = Console.ReadLine()) != null)
     {
         Console.WriteLine("! " + e.Message);
     }
-    Console.WriteLine(phone.Screen());
+    Print();
 }
