@@ -117,9 +117,7 @@ namespace Bravatec.Xamarin.Droid
 
             if (string.IsNullOrWhiteSpace(extention))
             {
-                var toast = new Android.Widget.Toast(global::Xamarin.Forms.Forms.Context);
-                toast.SetText("Unsupported file format");
-                toast.Show();
+                Android.Widget.Toast.MakeText(global::Xamarin.Forms.Forms.Context, "Unsupported file format", Android.Widget.ToastLength.Short).Show();
                 return;
             }
 
@@ -179,12 +177,12 @@ namespace Bravatec.Xamarin.Droid
 
             IntentDocument intentDocument = _currentDocuments[reference];
 
+            if (args.Exception == null)
             using (Android.Content.Intent intent = new Android.Content.Intent())
             {
                 //Open file with user selected app
                 intent.SetAction(Android.Content.Intent.ActionView);
-                intent.SetType(intentDocument.MimeType);
-                intent.SetData(Android.Net.Uri.FromFile(new Java.IO.File(args.FilePath)));
+                intent.SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(args.FilePath)), intentDocument.MimeType);
                 try
                 {
                     //Start an activity if possible
@@ -218,7 +216,7 @@ namespace Bravatec.Xamarin.Droid
             try
             {
                 using (HttpClient client = new HttpClient())
-                using (HttpResponseMessage response = client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead).Result)
+                using (HttpResponseMessage response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead))
                 {
                     response.EnsureSuccessStatusCode();
 
@@ -242,7 +240,7 @@ namespace Bravatec.Xamarin.Droid
                                 FileFolder = folder,
                                 Exception = ex,
                                 Complete = true,
-                                FilePath = (await folder.CreateFileAsync(_currentDocuments[reference].StorageName, CreationCollisionOption.OpenIfExists)).Path,
+                                Callback = callback
                             });
                         return;
                     }
@@ -297,7 +295,18 @@ namespace Bravatec.Xamarin.Droid
                     }
                 }
             }
-            catch (Exception){}
+            catch (Exception ex)
+            {
+                this.OnDownloadEvent(
+                    sender: this,
+                    args: new DownloadEventArgs
+                    {
+                        Refrence = reference,
+                        Exception = ex,
+                        Complete = true,
+                        Callback = callback
+                    });
+            }
         }
 
         private void OnDownloadEvent(

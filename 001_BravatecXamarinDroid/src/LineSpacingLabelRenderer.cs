@@ -19,7 +19,7 @@ namespace Bravatec.Xamarin.Droid
         {
             base.OnElementChanged(e);
 
-            if(e.OldElement == null)
+            if(e.NewElement != null)
             {
                 LineSpacingLabel = (Bravatec.Xamarin.Forms.LineSpacingLabel)Element;
             }

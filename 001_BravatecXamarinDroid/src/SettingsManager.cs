@@ -85,7 +85,7 @@ namespace Bravatec.Xamarin.Droid
         {
             var connectivityManager = (ConnectivityManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.ConnectivityService);
             var activeConnection = connectivityManager.GetNetworkInfo(ConnectivityType.Wifi);
-            if(activeConnection.IsConnected)
+            if(activeConnection != null && activeConnection.IsConnected)
             {
                 return "wifi";
             }

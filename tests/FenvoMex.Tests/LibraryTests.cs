@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Android;
 using Android.StandIn;
 using Bravatec.Xamarin.Forms;
@@ -107,10 +108,19 @@ namespace FenvoMex.Tests
             Assert.True(SpinWait.SpinUntil(() => last != null && last.Complete, 5000));
             Assert.True(last.HasIntented);
             Assert.Equal(595, new FileInfo(last.FilePath).Length);
-            Assert.Contains("OPEN WITH", Log());
+            Assert.Contains("application/pdf", Log().Split('\n').Single(l => l.Contains("OPEN WITH")));
 
             device.IntentDocument(2, "http://learning-console.example/5console", args => { });
             Assert.Contains("Unsupported file format", Log());
+
+            Bravatec.Xamarin.Forms.DownloadEventArgs failed = null;
+            device.IntentDocument(3, "http://learning-console.example/5console/docs/missing.pdf", args => failed = args);
+            Assert.True(SpinWait.SpinUntil(() => failed != null, 5000));
+            Assert.True(failed.Complete && failed.Exception != null && !failed.HasIntented);
+            Assert.Empty(((Bravatec.Xamarin.Droid.Device)device)._currentDocuments);
+
+            using (var silent = new SilentServer())
+                Assert.True(Task.Run(() => device.IntentDocument(4, silent.Url + "slow.pdf", args => { })).Wait(2000), "the download holds up its caller");
             phone.Quit();
         }
 

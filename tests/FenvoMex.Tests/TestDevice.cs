@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -43,7 +44,7 @@ namespace FenvoMex.Tests
             AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { console.Kill(); } catch (Exception) { } };
             var proxy = "http://127.0.0.1:" + Port;
             Environment.SetEnvironmentVariable("http_proxy", proxy);
-            HttpClient.DefaultProxy = new WebProxy(proxy);
+            HttpClient.DefaultProxy = new WebProxy(proxy) { BypassProxyOnLocal = true };
             WebRequest.DefaultWebProxy = HttpClient.DefaultProxy;
             for (int i = 0; i < 200; i++)
             {
@@ -101,6 +102,40 @@ namespace FenvoMex.Tests
         public static string Get(string url)
         {
             using (var client = new HttpClient()) return client.GetStringAsync(url).Result;
+        }
+    }
+
+    /// <summary>A server on this machine that takes requests and answers none until it is disposed: a slow network.</summary>
+    public sealed class SilentServer : IDisposable
+    {
+        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        readonly List<TcpClient> clients = new List<TcpClient>();
+
+        public SilentServer()
+        {
+            listener.Start();
+            Accept();
+        }
+
+        public string Url => "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+
+        async void Accept()
+        {
+            try
+            {
+                while (true)
+                {
+                    var client = await listener.AcceptTcpClientAsync();
+                    lock (clients) clients.Add(client);
+                }
+            }
+            catch (Exception) { }
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+            lock (clients) clients.ForEach(c => c.Close());
         }
     }
 }

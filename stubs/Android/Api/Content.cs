@@ -62,8 +62,9 @@ namespace Android.Content
         internal Intent Target;
 
         public Intent SetAction(string action) { Action = action; return this; }
-        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
-        public Intent SetType(string type) { Type = type; return this; }
+        /// <summary>As on Android, setting the data clears the type and setting the type clears the data.</summary>
+        public Intent SetData(Android.Net.Uri data) { Data = data; Type = null; return this; }
+        public Intent SetType(string type) { Type = type; Data = null; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent PutExtra(string name, Android.OS.IParcelable value) { extras[name] = value; return this; }
         public Intent PutExtra(string name, int value) { extras[name] = value; return this; }

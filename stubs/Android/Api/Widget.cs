@@ -15,10 +15,12 @@ namespace Android.Widget
     public class Toast : Java.Lang.Object
     {
         string text;
+        bool madeWithText;
         public Toast(Context context) { }
-        public void SetText(string s) => text = s;
+        /// <summary>As on Android, only a toast made by MakeText has a text view to set.</summary>
+        public void SetText(string s) => text = madeWithText ? s : throw new InvalidOperationException("This Toast was not created with Toast.makeText()");
         public void Show() => DeviceState.Log("toast: " + text);
-        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context) { text = text };
+        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context) { text = text, madeWithText = true };
     }
 
     public class TextView : View
