@@ -157,6 +157,8 @@ namespace Bravatec.Xamarin.Shell.Droid
     /// </summary>
     public class MyWebViewFullScreenRenderer : WebViewRenderer
     {
+        EventHandler<LongClickEventArgs> longClick;
+
         protected override void OnElementChanged(ElementChangedEventArgs<global::Xamarin.Forms.WebView> e)
         {
             base.OnElementChanged(e);
@@ -164,12 +166,14 @@ namespace Bravatec.Xamarin.Shell.Droid
             Control.SetWebViewClient(new Client((MyWebViewFullScreen)Element));
             Control.Settings.DisplayZoomControls = true;
             Control.Settings.BuiltInZoomControls = true;
+            LongClick -= longClick;
             if (e.NewElement != null)
             {
                 var view = e.NewElement as MyWebViewFullScreen;
                 if (view == null) return;
 
-                LongClick += (sender, ea) => { view.OnLongPress(view, ea); };
+                longClick = (sender, ea) => { view.OnLongPress(view, ea); };
+                LongClick += longClick;
             }
         }
     }

@@ -98,7 +98,6 @@ namespace Bravatec.Xamarin.Shell.Droid
                     case Android.Media.Orientation.Normal:
                         break;
                     case Android.Media.Orientation.Undefined:
-                        matrix.PreRotate(-90f);
                         break;
                     case Android.Media.Orientation.FlipHorizontal:
                         break;
@@ -125,13 +124,17 @@ namespace Bravatec.Xamarin.Shell.Droid
                 if (bitmap.Height > 700)
                 {
                     double propH = (double)700 / Convert.ToDouble(bitmap.Height);
+                    Android.Graphics.Bitmap decodedBitmap = bitmap;
                     bitmap = Android.Graphics.Bitmap.CreateScaledBitmap(bitmap, Convert.ToInt32(Convert.ToDouble(bitmap.Width) * propH), Convert.ToInt32(Convert.ToDouble(bitmap.Height) * propH), false);
+                    decodedBitmap.Recycle();
                 }
 
                 //=== rotate and save bitmap ===
                 Android.Graphics.Bitmap rotatedBitmap = Android.Graphics.Bitmap.CreateBitmap(bitmap, 0, 0, bitmap.Width, bitmap.Height, matrix, false);
 
                 rotatedBitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 100, stream);
+                bitmap.Recycle();
+                rotatedBitmap.Recycle();
 
                 this.MediaPickerNonVideo.ImageBytes = stream.ToArray();
                 this.MediaPickerNonVideo.FileExtension = ".jpg";
@@ -153,7 +156,10 @@ namespace Bravatec.Xamarin.Shell.Droid
                         displayName = cursor.GetString(iDisplayName);
 
                     if (string.IsNullOrWhiteSpace(displayName))
+                    {
+                        cursor.Close();
                         return;
+                    }
 
                     using (inStream = this.ContentResolver.OpenInputStream(Net.Uri.Parse("file://" + displayName)))
                     {
@@ -171,6 +177,7 @@ namespace Bravatec.Xamarin.Shell.Droid
                         }
                     }
                 }
+                cursor?.Close();
             }
         }
 

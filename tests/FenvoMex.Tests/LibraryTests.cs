@@ -135,8 +135,8 @@ namespace FenvoMex.Tests
             phone.Quit();
         }
 
-        /// <summary>A 1400x1000 JPEG, left half red and right half blue, whose EXIF says orientation 6 (rotate 90).</summary>
-        static byte[] RotatedPhoto()
+        /// <summary>A 1400x1000 JPEG, left half red and right half blue, whose EXIF says orientation 6 (rotate 90), or with no EXIF.</summary>
+        static byte[] RotatedPhoto(bool withExif = true)
         {
             using (var bitmap = new SKBitmap(1400, 1000))
             using (var canvas = new SKCanvas(bitmap))
@@ -145,7 +145,7 @@ namespace FenvoMex.Tests
                 canvas.DrawRect(0, 0, 700, 1000, new SKPaint { Color = SKColors.Red });
                 var jpeg = SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 90).ToArray();
                 var exif = new byte[] { 0xFF, 0xE1, 0, 34, (byte)'E', (byte)'x', (byte)'i', (byte)'f', 0, 0, (byte)'M', (byte)'M', 0, 42, 0, 0, 0, 8, 0, 1, 0x01, 0x12, 0, 3, 0, 0, 0, 1, 0, 6, 0, 0, 0, 0, 0, 0 };
-                return jpeg.Take(2).Concat(exif).Concat(jpeg.Skip(2)).ToArray();
+                return withExif ? jpeg.Take(2).Concat(exif).Concat(jpeg.Skip(2)).ToArray() : jpeg;
             }
         }
 
@@ -169,13 +169,17 @@ namespace FenvoMex.Tests
                 Assert.Equal(700, result.Height);
                 Assert.True(result.GetPixel(250, 20).Red > 200 && result.GetPixel(250, 680).Blue > 200);
             }
+            File.WriteAllBytes(photo, RotatedPhoto(withExif: false));
+            MainThread.Run(() => DeviceState.ActivityResult(1, Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(photo)))));
+            using (var result = SKBitmap.Decode(picker.ImageBytes))
+                Assert.True(result.Width == 700 && result.GetPixel(20, 250).Red > 200 && result.GetPixel(680, 250).Blue > 200, "a photo with no orientation is not turned");
 
             var video = Path.Combine(NewDataFolder(), "clip.mp4");
             File.WriteAllBytes(video, new byte[] { 0, 0, 0, 8, (byte)'f', (byte)'r', (byte)'e', (byte)'e' });
             activity.MediaPickerNonVideo = null;
             activity.MediaPickerVideo = picker;
             MainThread.Run(() => DeviceState.ActivityResult(1, Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(video)))));
-            Assert.Equal(2, picked);
+            Assert.Equal(3, picked);
             Assert.Equal(".mp4", picker.FileExtension);
             Assert.Equal(File.ReadAllBytes(video), picker.VideoBytes);
             phone.Quit();

@@ -148,6 +148,7 @@ namespace Android.Database
         int GetColumnIndex(string columnName);
         int GetColumnIndexOrThrow(string columnName);
         string GetString(int columnIndex);
+        void Close();
     }
 
     /// <summary>A one-row cursor whose "_data" column is a file's path.</summary>
@@ -162,6 +163,7 @@ namespace Android.Database
         public int GetColumnIndexOrThrow(string columnName) =>
             GetColumnIndex(columnName) == 0 ? 0 : throw new ArgumentException("column '" + columnName + "' does not exist");
         public string GetString(int columnIndex) => position == 0 && columnIndex == 0 ? path : null;
+        public void Close() => position = -1;
     }
 }
 

@@ -34,6 +34,7 @@ namespace Android.Graphics
         public int Width => Sk.Width;
         public int Height => Sk.Height;
         protected override void Dispose(bool disposing) => Sk.Dispose();
+        public void Recycle() => Sk.Dispose();
 
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
