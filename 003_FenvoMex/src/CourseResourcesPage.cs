@@ -64,7 +64,7 @@ namespace FenvoMex
 
         private void ItemClicked(EntityClass obj)
         {
-            if (CurrentCourse.ProductID != obj.ProductID)
+            if (CurrentCourse != null && CurrentCourse.ProductID != obj.ProductID)
             {
                 Device.BeginInvokeOnMainThread(() => DisplayAlert("Oops", "Please complete " + CurrentCourse.Title + " before attempting to view this course", "OK"));
                 return;

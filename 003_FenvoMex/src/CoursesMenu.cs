@@ -167,8 +167,9 @@ namespace FenvoMex
 
 				DataManager.DataAccess.GetData("GetProductsUsed", new List<Param>() { new Param("Session", DataManager.SessionId) }, GetProductsUsedCompleted);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				DataManager.GenericFaultHandling(ex);
 			}
 		}
 
@@ -227,6 +228,7 @@ namespace FenvoMex
 			}
 			catch (Exception ex)
 			{
+				b_GettingValidProds = false;
 				DataManager.GenericFaultHandling(ex);
 			}
 		}
@@ -318,7 +320,7 @@ namespace FenvoMex
 
 			foreach (Generic_Configuration gc in DataManager.l_GenericConfig)
 			{
-				var coursesIn = (gc.Value.Contains("-") && gc.Value.Contains(","))
+				var coursesIn = gc.Value.Contains("-")
 					? gc.Value.Split(new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList() : new List<string>();
 
 				var childDisplayOrder = (gc.Value.Split(new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries)[0]);

@@ -34,7 +34,7 @@ namespace FenvoMex
         public async Task<string> GetDownloadSize(string url)
         {
             using (HttpClient client = new HttpClient())
-            using (HttpResponseMessage response = client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead).Result)
+            using (HttpResponseMessage response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead))
             {
                 response.EnsureSuccessStatusCode();
                 return Math.Round(Convert.ToDouble(response.Content.Headers.ContentLength) / 1024 / 1024, 2).ToString() +"MB";
@@ -51,7 +51,7 @@ namespace FenvoMex
             Stream fs;
 
             using (HttpClient client = new HttpClient())
-            using (HttpResponseMessage response = client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead).Result)
+            using (HttpResponseMessage response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead))
             {
                 response.EnsureSuccessStatusCode();
                 long? contentLength = response.Content.Headers.ContentLength;
@@ -90,7 +90,8 @@ namespace FenvoMex
                         DataObject = dataObject
                     });
                 }
-                return file.Path;
+                // A cancelled download leaves only part of the file: there is nothing to save.
+                return isMoreToRead ? null : file.Path;
             }
         }
 	}

@@ -25,7 +25,7 @@ namespace FenvoMex
         Label lbl_NoCourses;
         List<ProductMedia> productMedia;
         DownloadQueue queueDownload;
-        readonly CancellationTokenSource cts = new CancellationTokenSource();
+        CancellationTokenSource cts = new CancellationTokenSource();
 
         string s_LaunchedCourseTitle = "";
         bool b_GettingValidProds = false;
@@ -186,6 +186,21 @@ namespace FenvoMex
             {
                 cts.Cancel();
             }
+            else if (cts.IsCancellationRequested)
+            {
+                cts = new CancellationTokenSource();
+            }
+        }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            // Popped off the navigation: stop handling the shared DataManager's events.
+            if (Parent == null)
+            {
+                DataManager.DownloadEvent -= HandleDownloadEvent;
+                DataManager.NetworkManager.NetworkStatusChange -= OnNetWorkhangedEvent;
+            }
         }
 
         void OfflineToggle_Toggled(object sender, ToggledEventArgs e)
@@ -293,6 +308,7 @@ namespace FenvoMex
             }
             catch (Exception ex)
             {
+                b_GettingValidProds = false;
                 DataManager.GenericFaultHandling(ex);
             }
         }
@@ -392,7 +408,7 @@ namespace FenvoMex
                 {
                     vp = new ValidProduct()
                     {
-                        CurrentStatus = "Compllete",
+                        CurrentStatus = "Complete",
                         ProductId = 9999,
                         CustomCourseId = 9999,
                         PercentageComplete = 0
@@ -401,7 +417,7 @@ namespace FenvoMex
                 ValidProductsSQ validP = new ValidProductsSQ
                 {
                     Id = pu.ProductId,
-                    MultiUserId = DataManager.MultiUser.MultiUserId,
+                    MultiUserId = DataManager.MultiUser?.MultiUserId ?? 0,
                     ProductID = pu.ProductId,
                     Title = pu.Title,
                     Synched = 0,
@@ -550,10 +566,9 @@ namespace FenvoMex
 
                         var v = DataManager.l_ValidProducts.FirstOrDefault(f => f.ProductId == pu.ProductId);
 
-
-                        if (first != null)
+                        // Every row is drawn, also when no course is left to complete.
                         {
-                            int i = first.ProductId;
+                            int i = first != null ? first.ProductId : 0;
                             if (pu.ProductId == i)
                             {
                                 currentCourseTitle = product.Title;
@@ -682,7 +697,7 @@ namespace FenvoMex
         async void ProductMediaReturned(IAsyncResult ar, Grid parent)
         {
             productMedia = DataManager.DataAccess.GetList<ProductMedia>(ar, true);
-            if (productMedia != null && productMedia.Count > 2)
+            if (productMedia != null && productMedia.Count > 1)
             {
                 Device.BeginInvokeOnMainThread(async () =>
                 {
@@ -691,11 +706,19 @@ namespace FenvoMex
             }
             else
             {
+                if (productMedia == null || productMedia.Count == 0)
+                {
+                    DownloadInProgress = false;
+                    Device.BeginInvokeOnMainThread(() => parent.Children.FirstOrDefault().IsEnabled = true);
+                    return;
+                }
                 if(videoDataAccess.GetVideoData().Where(w => w.ProductID == productMedia.FirstOrDefault().ProductId).Count() > 0)
                 {
                     var response = await DisplayAlert("Notice", "It seems like the this course already exists, if you would like to overwrite please continue", "Continue", "Cancel");
                     if (response == false)
                     {
+                        DownloadInProgress = false;
+                        Device.BeginInvokeOnMainThread(() => parent.Children.FirstOrDefault().IsEnabled = true);
                         return;
                     }
                 }
@@ -716,7 +739,7 @@ namespace FenvoMex
                 var saveLoc = await DataManager.DownloadFileAsync(folderMirivo, "http://media.example/5console/course/AzureMedia.ashx?fn=" + pm.MediaId + "_" + pm.FileName + "&ams=true", pm.FileName, cts, downStat);
                 VideoData vd = new VideoData()
                 {
-                    MultiUserId = DataManager.MultiUser.MultiUserId,
+                    MultiUserId = DataManager.MultiUser?.MultiUserId ?? 0,
                     AssociatedCourse = pm.FileName.Remove(pm.FileName.IndexOf("_") + 3),
                     MediaId = pm.MediaId,
                     Order = pm.Order,
@@ -733,7 +756,6 @@ namespace FenvoMex
                 {
                     videoDataAccess.SaveVideoData(ref vd);
                 }
-                DownloadInProgress = false;
                 gDownload.IsEnabled = true;
             }
             DownloadInProgress = false;
@@ -753,6 +775,7 @@ namespace FenvoMex
                         Label lblPercent = (Label)curGrid.Children.FirstOrDefault(f => f.GetType().ToString().EndsWith("Label"));
                         imgCirc.Source = ImageSource.FromResource("FenvoMex.Images.ReadyForDownload.png");
                         imgCirc.ReloadImage();
+                        imgCirc.IsEnabled = true;
                         Device.BeginInvokeOnMainThread(() =>
                         {
                             curGrid.Children.Clear();
@@ -764,7 +787,7 @@ namespace FenvoMex
                         return;
                     }
                     InitiateDownloadAndSave(parent);
-                });
+                }, TaskScheduler.FromCurrentSynchronizationContext());
             });
         }
         private async Task<bool> InitiateDownloadAndSave(Grid parent)
@@ -781,11 +804,12 @@ namespace FenvoMex
                 }
                 catch (Exception err)
                 {
+                    SavedLocation = null;
                     DataManager.GenericFaultHandling(err);
                 }
                 VideoData vd = new VideoData()
                 {
-                    MultiUserId = DataManager.MultiUser.MultiUserId,
+                    MultiUserId = DataManager.MultiUser?.MultiUserId ?? 0,
                     AssociatedCourse = product.FileName.Remove(product.FileName.IndexOf("_") + 3),
                     MediaId = product.MediaId,
                     Order = product.Order,
@@ -859,7 +883,7 @@ namespace FenvoMex
                     {
                         isTransitioning = true;
                         imgcirc.FadeAnimationEnabled = true;
-                        imgcirc.Source = ImageSource.FromResource("FenvoMex.Images.checked.png");
+                        imgcirc.Source = ImageSource.FromResource("FenvoMex.Images.ReadyForDownload.png");
                         await imgcirc.FadeTo(1, 1500, Easing.SpringIn);
                         imgcirc.ReloadImage();
                         isTransitioning = false;

@@ -63,7 +63,7 @@ namespace FenvoMex {
             get { return _multiuserId; }
             set {
                 _multiuserId = value;
-                OnPropertyChanged("_multiuserId");
+                OnPropertyChanged("MultiUserId");
             }
         }
 
@@ -81,7 +81,7 @@ namespace FenvoMex {
             get { return _pageId; }
             set {
                 _pageId = value;
-                OnPropertyChanged("_pageId");
+                OnPropertyChanged("PageId");
             }
         }
 

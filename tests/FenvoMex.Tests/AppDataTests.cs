@@ -87,6 +87,13 @@ namespace FenvoMex.Tests
             Assert.Equal(100, percentages[percentages.Count - 2]);
             Assert.Equal(percentages.Take(percentages.Count - 1).OrderBy(p => p), percentages.Take(percentages.Count - 1));
             await Assert.ThrowsAsync<HttpRequestException>(() => dataManager.GetDownloadSize(url.Replace("5001", "9999")));
+
+            using (var silent = new SilentServer())
+                Assert.True(Task.Run(() =>
+                {
+                    dataManager.GetDownloadSize(silent.Url + "a.mp4");
+                    dataManager.DownloadFileAsync(folder, silent.Url + "a.mp4", "a.mp4", new CancellationTokenSource());
+                }).Wait(2000), "asking for the size or the file holds up the caller");
             phone.Quit();
         }
     }

@@ -35,6 +35,14 @@ namespace FenvoMex.Tests
             Assert.Contains("2 Total Courses", screen.Substring(roxie));
             Assert.Contains("50%", screen.Substring(roxie));
             Assert.DoesNotContain("No Courses", screen);
+
+            var dataManager = (FenvoMex.DataManager)Bravatec.Xamarin.Forms.Menu.Menu.DataManager;
+            dataManager.l_GenericConfig.Single(c => c.Value.StartsWith("3-")).Value = "3-401";
+            phone.Back();
+            phone.Tap(phone.Find("Courses"));
+            Assert.True(phone.WaitFor("Roxie Cluster"), phone.Screen());
+            screen = phone.Screen();
+            Assert.Contains("1 Total Courses", screen.Substring(screen.IndexOf("Data Delivery")));
             phone.Quit();
         }
 
@@ -71,6 +79,18 @@ namespace FenvoMex.Tests
             Assert.Contains("ECL Records and Datasets", screen);
             Assert.DoesNotContain("ECL Introduction", screen);
             Assert.True(SpinWait.SpinUntil(() => Get("http://learning-console.example/5console/activity").Contains("Courses - Search Text Changed - Records"), 5000));
+
+            var dataManager = (FenvoMex.DataManager)Bravatec.Xamarin.Forms.Menu.Menu.DataManager;
+            dataManager.l_ValidProducts.ForEach(p => p.CurrentStatus = "Complete");
+            phone.Back();
+            phone.Tap(phone.Find("ECL Development"));
+            Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
+
+            dataManager.MultiUser = null;
+            dataManager.SingleUser = new Bravatec.Xamarin.Forms.Single { SingleId = 1 };
+            phone.Back();
+            phone.Tap(phone.Find("ECL Development"));
+            Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
             phone.Quit();
         }
 

@@ -11,22 +11,28 @@ namespace FenvoMex.Tests
     /// <summary>J8-J10: offline download, the downloaded videos page and playback.</summary>
     public class VideoTests
     {
-        /// <summary>Logs in, opens ECL's courses and turns the offline switch on.</summary>
-        static Android.StandIn.Phone OfflineEcl()
+        /// <summary>Logs in, opens ECL's courses (after opening and leaving them once, when asked) and turns the offline switch on.</summary>
+        static Android.StandIn.Phone OfflineEcl(bool reopened = false)
         {
             var phone = LogIn();
             phone.Tap(phone.Find("Courses"));
             Assert.True(phone.WaitFor("Total Courses"), phone.Screen());
             phone.Tap(phone.Find("ECL Development"));
             Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
+            if (reopened)
+            {
+                phone.Back();
+                phone.Tap(phone.Find("ECL Development"));
+                Assert.True(phone.WaitFor("ECL Functions and Modules"), phone.Screen());
+            }
             phone.Toggle(phone.Find("Switch"));
             Assert.True(phone.WaitFor("circle clip"), phone.Screen());
             return phone;
         }
 
-        /// <summary>The screen numbers of the course circles, in the list's order (201, 202, 203).</summary>
+        /// <summary>The screen numbers of the course circles, in the list's order (201, 202, 203); 0 for a disabled one.</summary>
         static int[] Circles(Android.StandIn.Phone phone) => phone.Screen().Split('\n')
-            .Where(l => l.Contains("] ImageCircle")).Select(l => int.Parse(l.Substring(1, l.IndexOf(']') - 1))).ToArray();
+            .Where(l => l.Contains("ImageCircle:")).Select(l => l.StartsWith("[") ? int.Parse(l.Substring(1, l.IndexOf(']') - 1)) : 0).ToArray();
 
         static void Redraw(Android.StandIn.Phone phone)
         {
@@ -39,13 +45,12 @@ namespace FenvoMex.Tests
         [Fact]
         public void DownloadAsksSizeSavesTheVideoAndAsksBeforeOverwriting()
         {
-            var phone = OfflineEcl();
+            var phone = OfflineEcl(reopened: true);
             phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("ECL_01_Introduction.mp4 will take up 0.29MB"), phone.Screen());
             phone.Answer("Cancel");
             Assert.Empty(Rows());
 
-            Redraw(phone);
             phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("will take up"), phone.Screen());
             phone.Answer("Confirm");
@@ -60,6 +65,22 @@ namespace FenvoMex.Tests
             phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("It seems like the this course already exists"), phone.Screen());
             phone.Answer("Cancel");
+            phone.Tap(Circles(phone)[0]);
+            Assert.True(phone.WaitFor("It seems like the this course already exists"), phone.Screen());
+            phone.Answer("Cancel");
+            phone.Quit();
+
+            phone = LogIn("done", "done123");
+            phone.Tap(phone.Find("Courses"));
+            Assert.True(phone.WaitFor("Total Courses"), phone.Screen());
+            phone.Tap(phone.Find("Data Refinery"));
+            Assert.True(phone.WaitFor("Thor Job Scheduling"), phone.Screen());
+            phone.Toggle(phone.Find("Switch"));
+            Assert.True(phone.WaitFor("circle clip"), phone.Screen());
+            phone.Tap(Circles(phone)[2]); // Thor Job Scheduling has no media
+            Assert.True(SpinWait.SpinUntil(() => Circles(phone)[2] > 0, 10000), phone.Screen());
+            phone.Tap(Circles(phone)[0]);
+            Assert.True(phone.WaitFor("THOR_01_Spraying.mp4 will take up"), phone.Screen());
             phone.Quit();
         }
 
@@ -82,7 +103,7 @@ namespace FenvoMex.Tests
         }
 
         [Fact]
-        public void LosingTheNetworkCancelsTheDownload()
+        public void LosingTheNetworkCancelsTheDownloadAndItsReturnAllowsTheNext()
         {
             var phone = OfflineEcl();
             phone.Tap(Circles(phone)[0]);
@@ -90,8 +111,16 @@ namespace FenvoMex.Tests
             phone.Network("none");
             Thread.Sleep(1500);
             phone.Answer("Confirm");
+            phone.Network("wifi");
+            Thread.Sleep(1500);
+            Assert.Empty(Rows());
+
+            Redraw(phone);
+            phone.Tap(Circles(phone)[0]);
+            Assert.True(phone.WaitFor("will take up"), phone.Screen());
+            phone.Answer("Confirm");
             Assert.True(SpinWait.SpinUntil(() => Rows().Length == 1, 10000), phone.Screen());
-            Assert.True(new FileInfo(Rows()[0].FileLocation).Length < 307200);
+            Assert.Equal(307200, new FileInfo(Rows()[0].FileLocation).Length);
             phone.Quit();
         }
 
@@ -100,14 +129,13 @@ namespace FenvoMex.Tests
         {
             var phone = OfflineEcl();
             phone.Tap(Circles(phone)[1]);
-            Assert.True(phone.WaitFor("will take up"), phone.Screen());
-            phone.Answer("Confirm");
-            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 1, 10000), phone.Screen());
+            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 2, 10000), phone.Screen());
+            Assert.Equal(new[] { "ECL_02_Records.mp4", "ECL_02_Datasets.mp4" }, Rows().OrderBy(r => r.Order).Select(r => r.VideoName));
             Redraw(phone);
             phone.Tap(Circles(phone)[0]);
             Assert.True(phone.WaitFor("will take up"), phone.Screen());
             phone.Answer("Confirm");
-            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 2, 10000), phone.Screen());
+            Assert.True(SpinWait.SpinUntil(() => Rows().Length == 3, 10000), phone.Screen());
             phone.Back();
             phone.Back();
             phone.Tap(phone.Find("Downloaded Videos"));
@@ -125,6 +153,20 @@ namespace FenvoMex.Tests
             Assert.Equal("Complete", new VideoDataAccess().GetValidProducts().Single(p => p.ProductID == 201).CourseStatus);
             phone.Back();
             Assert.DoesNotContain("playing", phone.Screen());
+
+            var access = new VideoDataAccess();
+            foreach (var product in access.GetValidProducts().ToList())
+            {
+                var completed = product;
+                completed.CourseStatus = "Complete";
+                access.SaveValidProduct(ref completed);
+            }
+            phone.Back();
+            phone.Tap(phone.Find("Downloaded Videos"));
+            Assert.True(phone.WaitFor("ECL_02"), phone.Screen());
+            phone.Tap(phone.Find("ECL_02"));
+            phone.Tap(phone.Find("ECL_02_Records.mp4"));
+            Assert.True(phone.WaitFor("playing"), phone.Screen());
             phone.Quit();
         }
     }

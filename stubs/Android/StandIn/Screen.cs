@@ -83,7 +83,7 @@ namespace Android.StandIn
             var taps = view?.GestureRecognizers.OfType<TapGestureRecognizer>().ToList() ?? new List<TapGestureRecognizer>();
             Item item = null;
             if (element is Button button && button.IsEnabled) item = new Item { Tap = button.SendClicked };
-            else if (taps.Count > 0) item = new Item { Tap = () => taps.ForEach(t => t.SendTapped(view)) };
+            else if (taps.Count > 0 && view.IsEnabled) item = new Item { Tap = () => taps.ForEach(t => t.SendTapped(view)) };
             else if (element is Entry entry) item = new Item { Type = text => entry.Text = text };
             else if (element is Editor editor) item = new Item { Type = text => editor.Text = text };
             else if (element is SearchBar search) item = new Item { Type = text => { search.Text = text; search.OnSearchButtonPressed(); } };
