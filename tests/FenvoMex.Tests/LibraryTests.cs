@@ -107,7 +107,7 @@ namespace FenvoMex.Tests
             device.IntentDocument(1, Guide, args => last = args);
             Assert.True(SpinWait.SpinUntil(() => last != null && last.Complete, 5000));
             Assert.True(last.HasIntented);
-            Assert.Equal(595, new FileInfo(last.FilePath).Length);
+            Assert.True(SpinWait.SpinUntil(() => new FileInfo(last.FilePath).Length == 595, 5000)); // the stream closes right after the event
             Assert.Contains("application/pdf", Log().Split('\n').Single(l => l.Contains("OPEN WITH")));
 
             device.IntentDocument(2, "http://learning-console.example/5console", args => { });
