@@ -1,4 +1,4 @@
-// The libraries' example (001, 002): one page with each control their renderers draw; the device opens it with --example.
+// The libraries' example (Bravatec.Xamarin.Droid, Bravatec.Xamarin.Shell.Droid): one page with each control their renderers draw; the device opens it with --example.
 using Bravatec.Xamarin.Forms;
 using Xamarin.Forms;
 

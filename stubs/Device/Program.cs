@@ -15,7 +15,7 @@ for (int i = 0; i + 1 < args.Length; i++)
 }
 for (var dir = new DirectoryInfo(AppContext.BaseDirectory); strings == null && dir != null; dir = dir.Parent)
 {
-    var candidate = Path.Combine(dir.FullName, "004_FenvoMexDroid", "Resources", "values", "strings.xml");
+    var candidate = Path.Combine(dir.FullName, "FenvoMex.Droid", "Resources", "values", "strings.xml");
     if (File.Exists(candidate)) strings = candidate;
 }
 

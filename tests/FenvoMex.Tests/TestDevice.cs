@@ -65,7 +65,7 @@ namespace FenvoMex.Tests
         public static Phone Boot(string dataFolder = null)
         {
             StartConsole();
-            return Phone.Boot(dataFolder ?? NewDataFolder(), Path.Combine(RepoRoot, "004_FenvoMexDroid", "Resources", "values", "strings.xml"), typeof(FenvoMex.Droid.MainActivity).Assembly);
+            return Phone.Boot(dataFolder ?? NewDataFolder(), Path.Combine(RepoRoot, "FenvoMex.Droid", "Resources", "values", "strings.xml"), typeof(FenvoMex.Droid.MainActivity).Assembly);
         }
 
         /// <summary>Boots and logs in through Landing and Login; the menu is shown afterwards.</summary>

@@ -107,7 +107,7 @@ namespace Bravatec.Xamarin.Shell
         public Color SearchBackground { get; set; } = Color.FromRgb(232, 232, 232);
         public Color PlaceholderTextColour { get; set; } = Color.Gray;
 
-        // Input controls (002's renderers): forced colours when ForceInputOptions, else defaults for unset colours.
+        // Input controls (Bravatec.Xamarin.Shell.Droid's renderers): forced colours when ForceInputOptions, else defaults for unset colours.
         public bool ForceInputOptions { get; set; }
         public Color InputBackgroundColor { get; set; } = Color.White;
         public Color InputTextColor { get; set; } = Color.Black;

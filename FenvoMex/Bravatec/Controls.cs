@@ -1,4 +1,4 @@
-// The maker's custom Xamarin.Forms elements; their Android renderers live in 001/002.
+// The maker's custom Xamarin.Forms elements; their Android renderers live in Bravatec.Xamarin.Droid and Bravatec.Xamarin.Shell.Droid.
 using System;
 using FFImageLoading.Forms;
 using Xamarin.Forms;

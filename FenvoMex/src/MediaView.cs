@@ -1,4 +1,4 @@
-// MediaView: the video element that 004's renderer plays.
+// MediaView: the video element that the app head's renderer (FenvoMex.Droid) plays.
 using System;
 using Xamarin.Forms;
 

@@ -67,7 +67,7 @@ namespace Bravatec.Xamarin.Shell
         }
     }
 
-    /// <summary>Shows a course's launch page; the page's link back to the console closes it (002's web client).</summary>
+    /// <summary>Shows a course's launch page; the page's link back to the console closes it (Bravatec.Xamarin.Shell.Droid's web client).</summary>
     public class CourseViewer : ContentPage
     {
         public CourseViewer(string title, string url)
