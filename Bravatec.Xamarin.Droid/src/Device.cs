@@ -19,16 +19,16 @@ namespace Bravatec.Xamarin.Droid
     public class Device : IDevice
     {
         public EventHandler<DownloadEventArgs> FileDownload;
-        Android.Util.DisplayMetrics _displayMatrix => Android.App.Application.Context.Resources.DisplayMetrics;
+        Android.Util.DisplayMetrics _displayMetrics => Android.App.Application.Context.Resources.DisplayMetrics;
 
         public double GetHeight()
         {            
-            return ConvertPixelsToDp(_displayMatrix.HeightPixels);
+            return ConvertPixelsToDp(_displayMetrics.HeightPixels);
         }
 
         public double GetWidth()
         {
-            return ConvertPixelsToDp(_displayMatrix.WidthPixels);
+            return ConvertPixelsToDp(_displayMetrics.WidthPixels);
         }
 
         public async void SaveImageSourceToDevice(
@@ -90,7 +90,7 @@ namespace Bravatec.Xamarin.Droid
 
         int ConvertPixelsToDp(float pixelValue)
         {
-            return (int)((pixelValue) / _displayMatrix.Density);
+            return (int)((pixelValue) / _displayMetrics.Density);
         }
 
         public int? GetNotificationBadgeCount()

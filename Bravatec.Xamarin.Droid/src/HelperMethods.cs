@@ -57,9 +57,7 @@ namespace Bravatec.Xamarin.Droid
         {
             try
             {
-                int ResourceId = Resource.String.HockeyAppId;
-                string Value = Android.App.Application.Context.Resources.GetString(ResourceId);
-                return Value;
+                return Android.App.Application.Context.Resources.GetString(Resource.String.HockeyAppId);
             }
             catch
             {

@@ -20,7 +20,7 @@ namespace Bravatec.Xamarin.Droid
         {
             base.OnElementChanged(e);
 
-            if (e.OldElement == null && (int)global::Android.OS.Build.VERSION.SdkInt < 18)
+            if (e.OldElement == null && global::Android.OS.Build.VERSION.SdkInt < global::Android.OS.BuildVersionCodes.JellyBeanMr2)
             {
                 SetLayerType(global::Android.Views.LayerType.Software, null);
             }
@@ -30,7 +30,7 @@ namespace Bravatec.Xamarin.Droid
         {
             try
             {
-                var frameLayout = (ImageCircle)Element;
+                var imageCircle = (ImageCircle)Element;
 
                 var radius = Math.Min(Width, Height) / 2;
                 var strokeWidth = 10;
@@ -52,9 +52,9 @@ namespace Bravatec.Xamarin.Droid
                 var paint = new Android.Graphics.Paint();
 
                 paint.AntiAlias = true;
-                paint.StrokeWidth = (float)frameLayout.BorderWidth;
+                paint.StrokeWidth = (float)imageCircle.BorderWidth;
                 paint.SetStyle(Android.Graphics.Paint.Style.Stroke);
-                paint.Color = frameLayout.BorderColor.ToAndroid();
+                paint.Color = imageCircle.BorderColor.ToAndroid();
 
                 canvas.DrawPath(path, paint);
 

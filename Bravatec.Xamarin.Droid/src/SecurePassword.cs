@@ -14,17 +14,16 @@ namespace Bravatec.Xamarin.Droid
         internal static string Encrypt(string textToEncrypt, string encryptionPassword)
         {
             var algorithm = GetAlgorithm(encryptionPassword);
-            var encryptMe = textToEncrypt;
 
-            if (string.IsNullOrEmpty(encryptMe))
+            if (string.IsNullOrEmpty(textToEncrypt))
                 return "";
 
-            var encSalt = Encoding.UTF8.GetBytes(encryptMe);
+            var textBytes = Encoding.UTF8.GetBytes(textToEncrypt);
 
             byte[] encryptedBytes;
             using (var encryptor = algorithm.CreateEncryptor(algorithm.Key, algorithm.IV))
             {
-                encryptedBytes = InMemoryCrypt(encSalt, encryptor);
+                encryptedBytes = InMemoryCrypt(textBytes, encryptor);
             }
 
             return System.Convert.ToBase64String(encryptedBytes);

@@ -84,14 +84,14 @@ namespace Bravatec.Xamarin.Droid
         public string InternetConnectionStatus()
         {
             var connectivityManager = (ConnectivityManager)Android.App.Application.Context.GetSystemService(Android.Content.Context.ConnectivityService);
-            var activeConnection = connectivityManager.GetNetworkInfo(ConnectivityType.Wifi);
-            if(activeConnection != null && activeConnection.IsConnected)
+            var wifi = connectivityManager.GetNetworkInfo(ConnectivityType.Wifi);
+            if(wifi != null && wifi.IsConnected)
             {
                 return "wifi";
             }
 
-            var wifi = connectivityManager.GetNetworkInfo(ConnectivityType.Mobile);
-            if(wifi != null && wifi.IsConnected)
+            var mobile = connectivityManager.GetNetworkInfo(ConnectivityType.Mobile);
+            if(mobile != null && mobile.IsConnected)
             {
                 return "cellular";
             }

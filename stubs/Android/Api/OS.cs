@@ -18,7 +18,7 @@ namespace Android.OS
 
     public class Bundle : Java.Lang.Object { }
 
-    public enum BuildVersionCodes { P = 28 }
+    public enum BuildVersionCodes { JellyBeanMr2 = 18, P = 28 }
 
     public static class Build
     {
