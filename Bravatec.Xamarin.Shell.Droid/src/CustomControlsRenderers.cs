@@ -45,7 +45,7 @@ namespace Bravatec.Xamarin.Shell.Droid
                 return;
             }
 
-            var options = Menu.DataManager != null ? (Options)Menu.DataManager.Options : new Options();
+            var options = Menu.DataManager != null ? Menu.DataManager.Options : new Options();
 
             if (options.ForceInputOptions)
             {
@@ -89,7 +89,7 @@ namespace Bravatec.Xamarin.Shell.Droid
                 return;
             }
 
-            var options = Menu.DataManager != null ? (Options)Menu.DataManager.Options : new Options();
+            var options = Menu.DataManager != null ? Menu.DataManager.Options : new Options();
 
             if (options.ForceInputOptions)
             {
@@ -129,7 +129,7 @@ namespace Bravatec.Xamarin.Shell.Droid
 
             Control.Gravity = GravityFlags.CenterVertical;
 
-            var options = Menu.DataManager != null ? (Options)Menu.DataManager.Options : new Options();
+            var options = Menu.DataManager != null ? Menu.DataManager.Options : new Options();
 
             if (options.ForceInputOptions)
             {
@@ -213,7 +213,7 @@ namespace Bravatec.Xamarin.Shell.Droid
 
                     containerStack.Navigation.PopAsync();
 
-                    var list = (containerStack.Navigation.NavigationStack.Where(w => w is FenvoMex.MIRIVOCourses).Cast<FenvoMex.MIRIVOCourses>()).LastOrDefault();
+                    var list = containerStack.Navigation.NavigationStack.Where(w => w is FenvoMex.MIRIVOCourses).Cast<FenvoMex.MIRIVOCourses>().LastOrDefault();
 
                     if (list != null)
                     {
@@ -246,7 +246,7 @@ namespace Bravatec.Xamarin.Shell.Droid
                 return;
             }
 
-            var options = Menu.DataManager != null ? (Options)Menu.DataManager.Options : new Options();
+            var options = Menu.DataManager != null ? Menu.DataManager.Options : new Options();
 
             if (options.ForceInputOptions)
             {
@@ -294,7 +294,7 @@ namespace Bravatec.Xamarin.Shell.Droid
                 return;
             }
 
-            var options = Menu.DataManager != null ? (Options)Menu.DataManager.Options : new Options();
+            var options = Menu.DataManager != null ? Menu.DataManager.Options : new Options();
 
             if (options.ForceInputOptions)
             {
@@ -335,7 +335,7 @@ namespace Bravatec.Xamarin.Shell.Droid
                 return;
             }
 
-            var options = Menu.DataManager != null ? (Options)Menu.DataManager.Options : new Options();
+            var options = Menu.DataManager != null ? Menu.DataManager.Options : new Options();
 
             if (options.ForceInputOptions)
             {

@@ -111,10 +111,10 @@ namespace Bravatec.Xamarin.Shell.Droid
                         matrix.PreRotate(180f);
                         break;
                     case Android.Media.Orientation.Rotate270:
-                        matrix.PreRotate((float)270);
+                        matrix.PreRotate(270f);
                         break;
                     default:
-                        matrix.PreRotate((float)90);
+                        matrix.PreRotate(90f);
                         break;
                 }
 
@@ -123,7 +123,7 @@ namespace Bravatec.Xamarin.Shell.Droid
                 //==== Resize image if height greater than the maximum height ====
                 if (bitmap.Height > 700)
                 {
-                    double propH = (double)700 / Convert.ToDouble(bitmap.Height);
+                    double propH = 700 / Convert.ToDouble(bitmap.Height);
                     Android.Graphics.Bitmap decodedBitmap = bitmap;
                     bitmap = Android.Graphics.Bitmap.CreateScaledBitmap(bitmap, Convert.ToInt32(Convert.ToDouble(bitmap.Width) * propH), Convert.ToInt32(Convert.ToDouble(bitmap.Height) * propH), false);
                     decodedBitmap.Recycle();
@@ -144,31 +144,31 @@ namespace Bravatec.Xamarin.Shell.Droid
             {
                 Android.Database.ICursor  cursor = null;
                 IO.Stream inStream = null;
-                Net.Uri tildeUri = Net.Uri.Parse(data.Data.ToString());
-                cursor = this.ContentResolver.Query(tildeUri, null, null, null, null);
+                Net.Uri videoUri = Net.Uri.Parse(data.Data.ToString());
+                cursor = this.ContentResolver.Query(videoUri, null, null, null, null);
 
                 if (cursor != null && cursor.MoveToNext())
                 {
-                    int iDisplayName = cursor.GetColumnIndex(Android.Provider.MediaStore.IMediaColumns.Data);
-                    string displayName = null;
+                    int iFilePath = cursor.GetColumnIndex(Android.Provider.MediaStore.IMediaColumns.Data);
+                    string filePath = null;
 
-                    if (iDisplayName != -1)
-                        displayName = cursor.GetString(iDisplayName);
+                    if (iFilePath != -1)
+                        filePath = cursor.GetString(iFilePath);
 
-                    if (string.IsNullOrWhiteSpace(displayName))
+                    if (string.IsNullOrWhiteSpace(filePath))
                     {
                         cursor.Close();
                         return;
                     }
 
-                    using (inStream = this.ContentResolver.OpenInputStream(Net.Uri.Parse("file://" + displayName)))
+                    using (inStream = this.ContentResolver.OpenInputStream(Net.Uri.Parse("file://" + filePath)))
                     {
                         using (IO.MemoryStream stream = new IO.MemoryStream())
                         {
                             inStream.CopyTo(stream);
 
-                            if (displayName.Contains("."))
-                                this.MediaPickerVideo.FileExtension = displayName.Substring(displayName.LastIndexOf("."));
+                            if (filePath.Contains("."))
+                                this.MediaPickerVideo.FileExtension = filePath.Substring(filePath.LastIndexOf("."));
                             else
                                 this.MediaPickerVideo.FileExtension = ".mp4";
 

@@ -12,14 +12,14 @@ namespace Bravatec.Xamarin.Shell.Droid
     {
         public static void Register()
         {
-            var handler = new SlideOverKitDroidHandler();
+            new SlideOverKitDroidHandler();
         }
 
         public static Options ClassOptions()
         {
             try
             {
-                return (Options)Menu.DataManager.Options;
+                return Menu.DataManager.Options;
             }
             catch
             {
