@@ -58,11 +58,6 @@ namespace FenvoMex
 							NavContainer page = (NavContainer)modalPage;
 							var menu = page.m_Menu;
 						}
-						if (modalPage is NavContainer)
-						{
-							NavContainer page = (NavContainer)modalPage;
-							var menu = page.m_Menu;
-						}
 					}
 				}
 			}
@@ -70,7 +65,7 @@ namespace FenvoMex
 			//Check for push notifications coming from the device
 			if (Menu.DataManager != null)
 			{
-				((DataManager)Menu.DataManager).HandlePushNotificationSuppliedInfo();
+				Menu.DataManager.HandlePushNotificationSuppliedInfo();
 			}
 		}
 

@@ -69,8 +69,7 @@ namespace FenvoMex
                 Device.BeginInvokeOnMainThread(() => DisplayAlert("Oops", "Please complete " + CurrentCourse.Title + " before attempting to view this course", "OK"));
                 return;
             }
-            var courses = vidDataTable;
-            var sortCourses = courses.Where(f => f.ProductID == obj.ProductID).OrderBy(f => f.Order);
+            var sortCourses = vidDataTable.Where(f => f.ProductID == obj.ProductID).OrderBy(f => f.Order);
             if (sortCourses == null || sortCourses.Count() == 0)
                 return;
 
@@ -107,9 +106,8 @@ namespace FenvoMex
         public List<EntityClass> GetList()
         {
             var list = new List<EntityClass>();
-            var courses = vidDataTable;
 
-            foreach (var course in courses)
+            foreach (var course in vidDataTable)
             {
                 if (!string.IsNullOrWhiteSpace(course.FileLocation))
                 {

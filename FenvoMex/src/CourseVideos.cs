@@ -77,7 +77,7 @@ namespace FenvoMex {
             // Returns the rows this user has watched that are not yet synced. ToList runs inside
             // the lock, so the query finishes before another thread can use the connection.
             lock (collisionLock) {
-                return database.Table<VideoData>().Where(w => w.MultiUserId == multiUserID && (int)w.Watched == 1 && (int)w.Synched == 0).ToList();
+                return database.Table<VideoData>().Where(w => w.MultiUserId == multiUserID && w.Watched == 1 && w.Synched == 0).ToList();
             }
         }
 
@@ -206,7 +206,7 @@ namespace FenvoMex {
 
     public class CourseVideos : Bravatec.Xamarin.Forms.Menu.MenuContainerPage {
         public IList<VideoData> vidData;
-        List<BrandingProducts> MIRIVOCourses;
+        List<BrandingProducts> brandingProducts;
         List<ProductMedia> productMedia;
         public Dictionary<int, string> CourseList;
         MediaView mediaView;
@@ -228,7 +228,7 @@ namespace FenvoMex {
             location = loc;
 
             var matches = from v in videoDataAccess.GetVideoData()
-                    where v.VideoName == loc.Split('/').Last<string>()
+                    where v.VideoName == loc.Split('/').Last()
                     select v;
 
             _videoData = matches.FirstOrDefault();

@@ -493,8 +493,8 @@ namespace FenvoMex
 				g_progress.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(75, GridUnitType.Star) });
 				g_progress.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(25, GridUnitType.Star) });
 
-				g_progress.ColumnDefinitions[0].Width = new GridLength((double)prog_left, ((prog_left == 0) ? GridUnitType.Absolute : GridUnitType.Star));
-				g_progress.ColumnDefinitions[1].Width = new GridLength((double)prog_right, ((prog_right == 0) ? GridUnitType.Absolute : GridUnitType.Star));
+				g_progress.ColumnDefinitions[0].Width = new GridLength(prog_left, ((prog_left == 0) ? GridUnitType.Absolute : GridUnitType.Star));
+				g_progress.ColumnDefinitions[1].Width = new GridLength(prog_right, ((prog_right == 0) ? GridUnitType.Absolute : GridUnitType.Star));
 
 				g_progress.Children.Add(new BoxView() { BackgroundColor = Color.FromRgb(22,152,199)}, 0, 0);
 				g_progress.Children.Add(new BoxView() { BackgroundColor = Color.White }, 1, 0);

@@ -63,7 +63,7 @@ namespace FenvoMex
 
             videoDataAccess = new VideoDataAccess();
             DataManager.DownloadEvent += HandleDownloadEvent;
-            dataManager.NetworkManager.NetworkStatusChange += OnNetWorkhangedEvent;
+            dataManager.NetworkManager.NetworkStatusChange += OnNetworkChangedEvent;
             foreach (var c in courses)
             {
                 LessonOrder l = new LessonOrder()
@@ -172,7 +172,7 @@ namespace FenvoMex
             this.Content = gTopContent;
             if (this.DataManager.l_GenericConfig.Count == 0)
             {
-                DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetGenericConfig", new List<Param> { new Param("Parent_Id", DataManager.MultiUser.MultiId), new Param("Table_Id", 1), new Param("Key_Id", 87) }, new AsyncCallback(UpdateGenericConfigurationCompleted));
+                DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetGenericConfig", new List<Param> { new Param("Parent_Id", DataManager.MultiUser.MultiId), new Param("Table_Id", 1), new Param("Key_Id", 87) }, UpdateGenericConfigurationCompleted);
             }
             else
             {
@@ -180,7 +180,7 @@ namespace FenvoMex
             }
         }
 
-        void OnNetWorkhangedEvent(object sencer,NetworkStatusChangeEventArgs e)
+        void OnNetworkChangedEvent(object sender,NetworkStatusChangeEventArgs e)
         {
             if (e.NewStatus=="no connection")
             {
@@ -199,7 +199,7 @@ namespace FenvoMex
             if (Parent == null)
             {
                 DataManager.DownloadEvent -= HandleDownloadEvent;
-                DataManager.NetworkManager.NetworkStatusChange -= OnNetWorkhangedEvent;
+                DataManager.NetworkManager.NetworkStatusChange -= OnNetworkChangedEvent;
             }
         }
 
@@ -236,7 +236,7 @@ namespace FenvoMex
                 List<Generic_Configuration> l_FirstCall = DataManager.DataAccess.GetList<Generic_Configuration>(result, true);
                 if (l_FirstCall.Count == 1)
                 {
-                    DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetGenericConfig", new List<Param> { new Param("Parent_Id", DataManager.MultiUser.MultiId), new Param("Table_Id", 1), new Param("Key_Id", 90) }, new AsyncCallback(GetGenericConfiguration));
+                    DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetGenericConfig", new List<Param> { new Param("Parent_Id", DataManager.MultiUser.MultiId), new Param("Table_Id", 1), new Param("Key_Id", 90) }, GetGenericConfiguration);
                 }
             }
             catch (Exception ex)
@@ -262,7 +262,7 @@ namespace FenvoMex
                 DataManager.DataAccess.GetData("GetProductsUsed", new List<Param>
                 {
                     new Param("Session", DataManager.SessionId),
-                }, new AsyncCallback(GetProductsUsedCompleted));
+                }, GetProductsUsedCompleted);
             }
             catch (Exception ex)
             {
@@ -277,14 +277,14 @@ namespace FenvoMex
                 if (DataManager.MultiUser != null)
                 {
                     b_GettingValidProds = true;
-                    DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetMultiUserValidProducts", new List<Param> { new Param("MultiUserId", DataManager.MultiUser.MultiUserId) }, new AsyncCallback(GetMultiUserValidProductsCompleted));
+                    DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetMultiUserValidProducts", new List<Param> { new Param("MultiUserId", DataManager.MultiUser.MultiUserId) }, GetMultiUserValidProductsCompleted);
                 }
                 else
                 {
                     if (DataManager.SingleUser != null)
                     {
                         b_GettingValidProds = true;
-                        DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetSingleUserValidProducts", new List<Param> { new Param("SingleId", DataManager.SingleUser.SingleId) }, new AsyncCallback(GetSingleUserValidProductsCompleted));
+                        DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetSingleUserValidProducts", new List<Param> { new Param("SingleId", DataManager.SingleUser.SingleId) }, GetSingleUserValidProductsCompleted);
                     }
                 }
             }
@@ -304,7 +304,7 @@ namespace FenvoMex
                         PercentageComplete = int.Parse(Math.Round(p.PercentageComplete, 0).ToString())
                     });
                 }
-                DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetMultiUsersValidCustomCourses", new List<Param> { new Param("MultiUserId", DataManager.MultiUser.MultiUserId) }, new AsyncCallback(GetMultiUsersValidCustomCoursesCompleted));
+                DataManager.DataAccess.CallProcedure(DataManager.SessionId, "GetMultiUsersValidCustomCourses", new List<Param> { new Param("MultiUserId", DataManager.MultiUser.MultiUserId) }, GetMultiUsersValidCustomCoursesCompleted);
             }
             catch (Exception ex)
             {
@@ -865,17 +865,17 @@ namespace FenvoMex
         void HandleDownloadEvent(object sender, DownloadEventArgs e)
         {
             
-            Grid a = e.DataObject as Grid;
-            if (a == null)
+            Grid statusGrid = e.DataObject as Grid;
+            if (statusGrid == null)
             {
                 return;
             }
 
-            Label b = (Label)a.Children.FirstOrDefault(f => f.GetType().ToString().EndsWith("Label"));
+            Label percentLabel = (Label)statusGrid.Children.FirstOrDefault(f => f.GetType().ToString().EndsWith("Label"));
             if (e.DownloadCancelled)
             {
                 lblDown.IsVisible = false;
-                var imgcirc = (ImageCircle)a.Children.FirstOrDefault();
+                var imgcirc = (ImageCircle)statusGrid.Children.FirstOrDefault();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     DownloadInProgress = false;
@@ -890,12 +890,12 @@ namespace FenvoMex
                     }
                 });
             }
-            b.Text = Convert.ToString(e.CurrentPercentage) + "%";
+            percentLabel.Text = Convert.ToString(e.CurrentPercentage) + "%";
 
             if (e.CurrentPercentage >= 100)
             {
                 lblDown.IsVisible = false;
-                var imgCirc = (ImageCircle)a.Children.FirstOrDefault();
+                var imgCirc = (ImageCircle)statusGrid.Children.FirstOrDefault();
 
                 Device.BeginInvokeOnMainThread(async () =>
                 {

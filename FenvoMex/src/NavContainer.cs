@@ -12,17 +12,15 @@ namespace FenvoMex
 
 		public NavContainer(DataManager dataManager)
 		{
-			var mOption = dataManager.Options;
+			var options = dataManager.Options;
 
-			this.m_Menu = new Bravatec.Xamarin.Forms.Menu.Menu(mOption.MenuData, dataManager);
+			this.m_Menu = new Bravatec.Xamarin.Forms.Menu.Menu(options.MenuData, dataManager);
 			NavigationPage navPage = new NavigationPage(this.m_Menu);
 
-			Page p = navPage;
+			navPage.BarBackgroundColor = options.NavBarBackground;
+			navPage.BarTextColor = options.NavBarText;
 
-			navPage.BarBackgroundColor = mOption.NavBarBackground;
-			navPage.BarTextColor = mOption.NavBarText;
-
-			Xamarin.Forms.Application.Current.MainPage = p;
+			Xamarin.Forms.Application.Current.MainPage = navPage;
 
 			GC.Collect();
 
@@ -41,11 +39,11 @@ namespace FenvoMex
 				if (e.Page is CourseViewer)
 				{
 					// Get the topmost refreshable page
-					var CourseUpdatePage = Enumerable.LastOrDefault(Enumerable.Cast<MIRIVOCourses>(Enumerable.Where(navPage.Navigation.NavigationStack, w => w is MIRIVOCourses)));
+					var courseUpdatePage = navPage.Navigation.NavigationStack.Where(w => w is MIRIVOCourses).Cast<MIRIVOCourses>().LastOrDefault();
 
 					// Refresh it!
-					if (CourseUpdatePage != null)
-						CourseUpdatePage.GetValidProducts();
+					if (courseUpdatePage != null)
+						courseUpdatePage.GetValidProducts();
 				}
 
 				GC.Collect();

@@ -12,7 +12,7 @@ namespace FenvoMex
 	{
 		private Bravatec.Xamarin.Shell.DataManager DataManagerShell
 		{
-			get { return (Bravatec.Xamarin.Shell.DataManager)Menu.DataManager; }
+			get { return Menu.DataManager; }
 		}
 
 		public Settings()
