@@ -9,7 +9,7 @@ using static FenvoMex.Tests.TestDevice;
 
 namespace FenvoMex.Tests
 {
-    /// <summary>J13, J14: the app's local data and its public helpers, on the booted device.</summary>
+    /// <summary>The app's local data and its public helpers, on the booted device.</summary>
     public class AppDataTests
     {
         static VideoData Video(string name, int multiUserId = 7) => new VideoData { VideoName = name, AssociatedCourse = "ECL_01", FileLocation = "/videos/" + name, MultiUserId = multiUserId, ProductID = 201, Order = 1 };

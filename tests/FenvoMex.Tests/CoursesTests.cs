@@ -8,7 +8,7 @@ using static FenvoMex.Tests.TestDevice;
 
 namespace FenvoMex.Tests
 {
-    /// <summary>J4-J7, J11, J12: categories, the course list, the launch, sleep/resume and network changes.</summary>
+    /// <summary>Categories, the course list, the launch, sleep/resume and network changes.</summary>
     public class CoursesTests
     {
         static Android.StandIn.Phone OpenCategory(string user, string password, string category)

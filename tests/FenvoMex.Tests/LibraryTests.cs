@@ -16,7 +16,7 @@ using Menu = Bravatec.Xamarin.Forms.Menu.Menu;
 
 namespace FenvoMex.Tests
 {
-    /// <summary>L1-L7: the maker's Android controls and services in Bravatec.Xamarin.Droid and Bravatec.Xamarin.Shell.Droid, on the device.</summary>
+    /// <summary>The maker's Android controls and services in Bravatec.Xamarin.Droid and Bravatec.Xamarin.Shell.Droid, on the device.</summary>
     public class LibraryTests
     {
         const string Guide = "http://learning-console.example/5console/docs/guide.pdf";

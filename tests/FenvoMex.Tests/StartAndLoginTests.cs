@@ -4,7 +4,7 @@ using static FenvoMex.Tests.TestDevice;
 
 namespace FenvoMex.Tests
 {
-    /// <summary>J1-J3: the start, registration and log-in against the console stand-in.</summary>
+    /// <summary>The start, registration and log-in against the console stand-in.</summary>
     public class StartAndLoginTests
     {
         [Fact]

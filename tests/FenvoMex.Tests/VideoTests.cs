@@ -8,7 +8,7 @@ using static FenvoMex.Tests.TestDevice;
 
 namespace FenvoMex.Tests
 {
-    /// <summary>J8-J10: offline download, the downloaded videos page and playback.</summary>
+    /// <summary>Offline download, the downloaded videos page and playback.</summary>
     public class VideoTests
     {
         /// <summary>Logs in, opens ECL's courses (after opening and leaving them once, when asked) and turns the offline switch on.</summary>
