@@ -347,7 +347,7 @@ namespace FenvoMex
 				courseRoot.Add(generatedDisplayOrder, coursesIn);
 			}
 
-			var x = 0;
+			var categoryIndex = 0;
 
 			foreach (var keyPair in (from cr in courseRoot orderby cr.Key select cr))
 			{
@@ -408,7 +408,7 @@ namespace FenvoMex
 
 				var l_CourseName = new Label
 				{
-					Text = courseNames[x],
+					Text = courseNames[categoryIndex],
 					FontSize = 22,
 					Margin = new Thickness(14, 10, 2, 2),
 					TextColor = Color.FromRgb(100, 105, 111),
@@ -416,7 +416,7 @@ namespace FenvoMex
 
 				var l_CourseDescription = new Label
 				{
-					Text = courseDescriptions[x],
+					Text = courseDescriptions[categoryIndex],
 					FontSize = 13,
 					Margin = new Thickness(14, 2, 2, 2),
 					TextColor = Color.FromRgb(22, 152, 199)
@@ -424,7 +424,7 @@ namespace FenvoMex
 
 				var l_CourseMicroDescription = new Label
 				{
-					Text = courseMicroDes[x],
+					Text = courseMicroDes[categoryIndex],
 					FontSize = 12,
 					Margin = new Thickness(14, 2, 2, 8),
 					TextColor = Color.FromRgb(100, 105, 111)
@@ -616,7 +616,7 @@ namespace FenvoMex
 					sl_CourseList.Children.Add(g_frame);
 				}
 
-				x++;
+				categoryIndex++;
 			}
 
 			this.sl_CourseList.FadeTo(1, 250);

@@ -564,46 +564,46 @@ namespace FenvoMex
                         #endregion
                         gDownload = new Grid();
 
-                        var v = DataManager.l_ValidProducts.FirstOrDefault(f => f.ProductId == pu.ProductId);
+                        var validProduct = DataManager.l_ValidProducts.FirstOrDefault(f => f.ProductId == pu.ProductId);
 
                         // Every row is drawn, also when no course is left to complete.
                         {
-                            int i = first != null ? first.ProductId : 0;
-                            if (pu.ProductId == i)
+                            int firstProductId = first != null ? first.ProductId : 0;
+                            if (pu.ProductId == firstProductId)
                             {
                                 currentCourseTitle = product.Title;
                             }
-                            currentCourseProductID = i;
-                            if (v == null)
+                            currentCourseProductID = firstProductId;
+                            if (validProduct == null)
                             {
-                                v = new ValidProduct();
-                                v.PercentageComplete = 0;
-                                v.CurrentStatus = "";
+                                validProduct = new ValidProduct();
+                                validProduct.PercentageComplete = 0;
+                                validProduct.CurrentStatus = "";
                             }
-                            string s = "StartCourseIcon.png";
+                            string sIcon = "StartCourseIcon.png";
                             string sAction = "Start";
-                            switch (v.CurrentStatus)
+                            switch (validProduct.CurrentStatus)
                             {
                                 case "Complete":
                                 case "Pass":
-                                    s = "PassedCourseIcon.png";
+                                    sIcon = "PassedCourseIcon.png";
                                     sAction = "Pass";
                                     break;
                                 case "Fail":
-                                    s = "FailedCourseIcon.png";
+                                    sIcon = "FailedCourseIcon.png";
                                     sAction = "Fail";
                                     break;
                                 case "Part Complete":
                                 case "Incomplete":
-                                    s = "ResumeCourseIcon10.png";
-                                    if (v.PercentageComplete > 20 && v.PercentageComplete <= 30) { s = "ResumeCourseIcon20.png"; }
-                                    if (v.PercentageComplete > 30 && v.PercentageComplete <= 40) { s = "ResumeCourseIcon30.png"; }
-                                    if (v.PercentageComplete > 40 && v.PercentageComplete <= 50) { s = "ResumeCourseIcon40.png"; }
-                                    if (v.PercentageComplete > 50 && v.PercentageComplete <= 60) { s = "ResumeCourseIcon50.png"; }
-                                    if (v.PercentageComplete > 60 && v.PercentageComplete <= 70) { s = "ResumeCourseIcon60.png"; }
-                                    if (v.PercentageComplete > 70 && v.PercentageComplete <= 80) { s = "ResumeCourseIcon70.png"; }
-                                    if (v.PercentageComplete > 80 && v.PercentageComplete <= 90) { s = "ResumeCourseIcon80.png"; }
-                                    if (v.PercentageComplete > 90) { s = "ResumeCourseIcon90.png"; }
+                                    sIcon = "ResumeCourseIcon10.png";
+                                    if (validProduct.PercentageComplete > 20 && validProduct.PercentageComplete <= 30) { sIcon = "ResumeCourseIcon20.png"; }
+                                    if (validProduct.PercentageComplete > 30 && validProduct.PercentageComplete <= 40) { sIcon = "ResumeCourseIcon30.png"; }
+                                    if (validProduct.PercentageComplete > 40 && validProduct.PercentageComplete <= 50) { sIcon = "ResumeCourseIcon40.png"; }
+                                    if (validProduct.PercentageComplete > 50 && validProduct.PercentageComplete <= 60) { sIcon = "ResumeCourseIcon50.png"; }
+                                    if (validProduct.PercentageComplete > 60 && validProduct.PercentageComplete <= 70) { sIcon = "ResumeCourseIcon60.png"; }
+                                    if (validProduct.PercentageComplete > 70 && validProduct.PercentageComplete <= 80) { sIcon = "ResumeCourseIcon70.png"; }
+                                    if (validProduct.PercentageComplete > 80 && validProduct.PercentageComplete <= 90) { sIcon = "ResumeCourseIcon80.png"; }
+                                    if (validProduct.PercentageComplete > 90) { sIcon = "ResumeCourseIcon90.png"; }
                                     sAction = "Resume";
                                     break;
                             }
@@ -613,7 +613,7 @@ namespace FenvoMex
                                 WidthRequest = 24,
                                 HeightRequest = 24,
                                 Aspect = Aspect.Fill,
-                                Source = ImageSource.FromResource("Bravatec.Xamarin.Shell.Images." + s),
+                                Source = ImageSource.FromResource("Bravatec.Xamarin.Shell.Images." + sIcon),
                                 HorizontalOptions = LayoutOptions.Center,
                                 VerticalOptions = LayoutOptions.End
                             };
